@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public static class ExpandInt {
+	public static string s(this int i){
+		return i.ToString ();
+	}
+}
