@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class GoddessStatus
 {
-	public static GoddessStatusEnum now = GoddessStatusEnum.idle;
+	public static GoddessStatusEnum now = GoddessStatusEnum.stand;
 
 	public static bool changingSize = false;
 
@@ -15,7 +15,7 @@ public class GoddessStatus
 
 	public static bool readyToRun()
 	{
-		return now == GoddessStatusEnum.idle || now == GoddessStatusEnum.run;
+		return now == GoddessStatusEnum.stand || now == GoddessStatusEnum.run;
 	}
 
 	public static bool inAir

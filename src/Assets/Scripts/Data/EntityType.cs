@@ -10,7 +10,7 @@ public enum GoddessOrientationEnum {
 
 public enum ItemType {
     // numbers
-    num,
+    constant,
 
     // 2d shapes
     shapeSquare,

@@ -57,7 +57,7 @@ public class ItemView : View
             SetHidden(false);
             label.SetText(it.valueString);
 
-            if (it.type == ItemType.number && it.valueString.Length >= 3)
+            if (it.type == ItemType.constant && it.valueString.Length >= 3)
             {
                 fontSizeScale = 1.4f;
             }

@@ -801,7 +801,7 @@ public class MapView : View
 	}
 	private EntityView entityViewExactlyUnderGoddess()
 	{
-		TouchType tt = Gravity.isNormal ? TouchType.bottom : TouchType.top;
+		TouchType tt = Gravity.isNormal ? TouchType.top : TouchType.bottom;
 		EntityView[] evs = new List<Tuple<EntityView,TouchType>> (entityViewsHitByGoddess ()).FindAll (tuple => tuple.Second == tt).ConvertAll (tuple => tuple.First).ToArray ();
 		if (evs.Length == 0)
 			return null;
