@@ -90,6 +90,10 @@ public static class Program
 			var sprite = image != null ? image.sprite : sr != null ? sr.sprite : null;
 			content = sprite != null ? "sprite " + sprite.name : string.Empty;
 		}
+		var audio = t.GetComponent<AudioSource>();
+		if (audio != null && audio.isPlaying) { content += "clip " + audio.clip.name; }
+		var text = t.GetComponent<Text>();
+		if (text != null && text.color != Color.white) { content += text.color == Color.gray ? " [gray]" : " [black]"; }
 		output.WriteLine(new string(' ', depth * 2) + t.name + " (" + p.x.ToString("0.##") + ", " + p.y.ToString("0.##") + ") " + OneLine(content));
 		for (int i = 0; i < t.childCount; i++) { ShowTree(t.GetChild(i), depth + 1, output); }
 	}

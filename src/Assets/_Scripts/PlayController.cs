@@ -791,7 +791,7 @@ public class PlayController : MonoBehaviour
         {
             return;
         }
-        if (GoddessStatus.directionBtnIsDown && ori == GoddessOrientation.now)
+        if (ori == GoddessOrientation.now)
         {
             GoddessStatus.directionBtnIsDown = false;
             GoddessOrientation.isTurning = false;
