@@ -115,30 +115,28 @@ public class PlayTests
 		Assert.Equal("4", Host.Child("Coin Count", "Text"));
 	}
 
-	static void PlayChapterOneRoute()
-	{
-		Host.Do("down D", "wait 0.3", "up D", "press Space", "wait 0.6", "down D", "wait 0.5", "up D", "press Space", "wait 2",
-			"down D", "wait 0.5", "up D", "press Space", "wait 1", "down D", "wait 0.6", "up D");
-	}
-
 	[Fact]
-	public void J10_EnoughCoinsWinAndContinueFewerShowTheUndonePanel()
+	public void J10_FewerCoinsShowTheUndonePanelEnoughWinAndContinue()
 	{
 		PlayerPrefs.DeleteAll();
 		Host.Open(1);
-		PlayChapterOneRoute();
+		Host.Do("down D", "wait 0.3", "up D", "press Space", "wait 0.6", "down D", "wait 0.5", "up D", "press Space", "wait 2",
+			"down D", "wait 0.5", "up D", "press Space", "wait 1", "down D", "wait 0.6", "up D");
+		Assert.Equal("18", Host.Child("Coin Count", "Text"));
+		Host.Do("press Space", "wait 0.6");
+		Assert.True(Host.Find("Undone Button").activeSelf);
+		Assert.Null(Host.Find("Win Button"));
+		Host.Do("wait 1");
+		Assert.Null(Host.Find("Undone Button"));
+		Assert.False(Progress.ChapterIsDone(0, 1));
+
+		Host.Do("down A", "wait 1", "up A", "press D", "press Space", "wait 2", "down D", "wait 1", "up D");
 		Assert.Equal("20", Host.Child("Coin Count", "Text"));
 		Host.Do("press Space", "wait 1.5");
 		Assert.Equal("Level Completed!", Host.Child("Win Button", "Text"));
 		Assert.True(Progress.ChapterIsDone(0, 1));
 		Host.Do("press Return", "wait 1.5");
 		Assert.Equal("1-2", Host.Text("Level Text"));
-
-		Host.Do("down D", "wait 1.5", "up D", "press Space", "wait 0.6");
-		Assert.True(Host.Find("Undone Button").activeSelf);
-		Assert.Null(Host.Find("Win Button"));
-		Host.Do("wait 1");
-		Assert.Null(Host.Find("Undone Button"));
 	}
 
 	[Fact]
