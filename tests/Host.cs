@@ -46,6 +46,15 @@ static class Host
 		Assert.Equal("PlayScene", Engine.activeScene);
 	}
 
+	// Holds D or A, a frame at a time, until she reaches x.
+	public static void Goto(float x)
+	{
+		bool right = X < x;
+		Do(right ? "down D" : "down A");
+		for (int i = 0; i < 600 && (right ? X < x - 0.05f : X > x + 0.05f); i++) { Engine.Frame(); }
+		Do(right ? "up D" : "up A");
+	}
+
 	public static GameObject Find(string name) { return GameObject.Find(name); }
 	public static string Text(string name) { return Find(name).GetComponent<Text>().text; }
 	public static Transform Goddess { get { return Find("Goddess").transform; } }
