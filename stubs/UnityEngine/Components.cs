@@ -4,7 +4,7 @@ namespace UnityEngine
 	public enum KeyCode
 	{
 		None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-		Space, Return, Escape, Backspace, Tab, UpArrow, DownArrow, LeftArrow, RightArrow,
+		Space, Return, Escape, UpArrow, DownArrow, LeftArrow, RightArrow,
 		JoystickButton0, JoystickButton1, JoystickButton2, JoystickButton3,
 		JoystickButton4, JoystickButton5, JoystickButton6, JoystickButton7
 	}

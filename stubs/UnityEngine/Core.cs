@@ -22,17 +22,11 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return !IsNull(o); }
 		public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		public static void Destroy(Object obj)
 		{
 			if (IsNull(obj)) { return; }
 			if (obj is GameObject go) { go.DestroyTree(); return; }
-			if (obj is Component c) {
-				c.destroyed = true;
-				c.gameObject.components.Remove(c);
-				return;
-			}
 			obj.destroyed = true;
 		}
 
@@ -44,11 +38,8 @@ namespace UnityEngine
 
 		public static T Instantiate<T>(T original) where T : Object
 		{
-			if (original is GameObject go) { return go.Clone(null) as T; }
-			if (original is Component c) { return c.gameObject.Clone(null).GetComponent(c.GetType()) as T; }
-			return original;
+			return original is GameObject go ? go.Clone(null) as T : original;
 		}
-		public static Object Instantiate(Object original) { return Instantiate<Object>(original); }
 
 		internal Object CloneFields() { return (Object)MemberwiseClone(); }
 	}
