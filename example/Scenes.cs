@@ -10,6 +10,8 @@ public static class Scenes
 	public static void Register()
 	{
 		Platform.type = PlatformType.Steam;
+		Screen.width = 1280;
+		Screen.height = 720;
 		Engine.RegisterScene(Start, BuildStart);
 		Engine.RegisterScene("MenuScene", BuildMenu);
 		Engine.RegisterScene("LevelScene", BuildLevel);
