@@ -48,7 +48,6 @@ namespace UnityEngine
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool kept;
-		internal bool isAsset;
 		bool active = true;
 		readonly RectTransform rectTransform;
 

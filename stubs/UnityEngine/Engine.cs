@@ -42,7 +42,6 @@ namespace UnityEngine
 		public static void RegisterResource(string path, Object obj)
 		{
 			if (obj is GameObject go) {
-				go.isAsset = true;
 				objects.Remove(go);
 				foreach (var t in Descendants(go.transform)) { objects.Remove(t.gameObject); }
 			}
