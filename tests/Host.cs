@@ -29,13 +29,19 @@ static class Host
 		return output.ToString();
 	}
 
-	// A new start scene: the English choice, the menu, the level select.
-	public static void ToLevelSelect()
+	// A new start scene, left once running loadings finish, and the English choice: the menu.
+	public static void ToMenu()
 	{
 		Engine.Run(1f);
 		Engine.Reset();
 		Engine.LoadScene(Scenes.Start);
-		Do("press E", "wait 1.2", "press Return", "wait 1");
+		Do("press E", "wait 1.2");
+	}
+
+	public static void ToLevelSelect()
+	{
+		ToMenu();
+		Do("press Return", "wait 1");
 		Assert.Equal("LevelScene", Engine.activeScene);
 	}
 

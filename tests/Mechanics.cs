@@ -6,6 +6,7 @@ public class MechanicsTests
 {
 	static EntityView Entity(string area, string coor) { return Host.Find(area).transform.Find("Entity" + coor).GetComponent<EntityView>(); }
 	static string Board(string coor) { return Host.Find("BoardView attached " + coor).transform.Find("Label").GetComponent<TextMesh>().text; }
+	static float Width { get { return Host.Goddess.GetComponent<View>().W; } }
 	static void Stomp(int times) { for (int i = 0; i < times; i++) { Host.Do("press Space", "wait 0.7"); } }
 
 	[Fact]
@@ -64,19 +65,19 @@ public class MechanicsTests
 		Host.Goto(-6.5f);
 		Stomp(1);
 		Host.Do("wait 0.5");
-		Assert.Equal(3.8f, Host.Find("Goddess").GetComponent<View>().W, 0.01f);
+		Assert.Equal(3.8f, Width, 0.01f);
 		Host.Do("down D", "wait 1", "up D", "press Space", "wait 2.5");
 		Assert.Equal(1.875f, Host.Y, 0.02f);
 		Host.Do("down D", "wait 1", "up D");
 		Stomp(1);
 		Host.Do("wait 0.5");
-		Assert.Equal(0.95f, Host.Find("Goddess").GetComponent<View>().W, 0.01f);
+		Assert.Equal(0.95f, Width, 0.01f);
 		Host.Do("down D", "wait 2", "up D");
 		Assert.True(Host.X > 4f);
 		Host.Goto(3.5f);
 		Stomp(1);
 		Host.Do("wait 0.5");
-		Assert.Equal(1.9f, Host.Find("Goddess").GetComponent<View>().W, 0.01f);
+		Assert.Equal(1.9f, Width, 0.01f);
 		Host.Do("down D", "wait 1", "up D", "press Space", "wait 2");
 		Assert.Equal(2.925f, Host.Y, 0.02f);
 	}

@@ -36,10 +36,7 @@ public class PlayTests
 	[Fact]
 	public void J3_MenuShowsTitleAndPromptAndOpensTheLevels()
 	{
-		Engine.Run(1f);
-		Engine.Reset();
-		Engine.LoadScene(Scenes.Start);
-		Host.Do("press E", "wait 1.2");
+		Host.ToMenu();
 		Assert.Equal("MenuScene", Engine.activeScene);
 		Assert.Equal("title", Host.Find("Title").GetComponent<Image>().sprite.name);
 		Assert.Equal("Press ENTER Key ⏎ to Start", Host.Child("Start Button", "Text"));
