@@ -33,10 +33,12 @@ public static class Program
 			Engine.Run(float.Parse(arg, System.Globalization.CultureInfo.InvariantCulture));
 			break;
 		case "click":
-			var obj = GameObject.Find(arg);
-			var button = obj == null ? null : obj.GetComponent<Button>();
-			if (button == null) { output.WriteLine("no active button " + arg); return; }
-			button.onClick.Invoke();
+			Engine.Frame(() => {
+				var obj = GameObject.Find(arg);
+				var button = obj == null ? null : obj.GetComponent<Button>();
+				if (button == null) { output.WriteLine("no active button " + arg); return; }
+				button.onClick.Invoke();
+			});
 			break;
 		case "show":
 			foreach (var root in Engine.rootObjects) {

@@ -23,10 +23,10 @@ public class PlayTests
 	public void J2_FirstRunChoosesTheLanguageThenALaterRunSkipsIt()
 	{
 		File.Delete(Host.prefsPath + "-j2");
-		string[] first = RunHost("show\npress C\nwait 0.9\nshow bgm\nwait 0.2\nshow\n").Split("scene MenuScene\n");
+		string[] first = RunHost("click Chinese Button\nshow\nwait 0.9\nshow bgm\nwait 0.2\nshow\nshow Title\n").Split("scene MenuScene\n");
 		Assert.Contains("Canvas/Chinese Button/Text: 简体中文Ⓒ\nCanvas/English Button/Text: EnglishⒺ", first[0]);
 		Assert.Contains("bgm (0, 0) clip Grass", first[0]);
-		Assert.Equal("Canvas/Start Button/Text: 按回车键⏎开始\n", first[1]);
+		Assert.Equal("Canvas/Start Button/Text: 按回车键⏎开始\nTitle (0, 0) sprite titleCN\n", first[1]);
 		Assert.Contains("Language.isChinese=1", File.ReadAllText(Host.prefsPath + "-j2"));
 
 		string later = RunHost("show\nwait 1.1\nshow\n");

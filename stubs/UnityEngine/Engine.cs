@@ -76,8 +76,8 @@ namespace UnityEngine
 			if (!down && Input.held.Remove(key)) { Input.up.Add(key); }
 		}
 
-		// One frame of 1/60 s: Start, Update, due Invokes, then a requested scene load.
-		public static void Frame()
+		// One frame of 1/60 s: Start, the host's input (such as a click), Update, due Invokes, then a requested scene load.
+		public static void Frame(Action input = null)
 		{
 			Time.time += Time.deltaTime;
 			var behaviours = new List<MonoBehaviour>();
@@ -90,6 +90,7 @@ namespace UnityEngine
 			foreach (var mb in behaviours) {
 				if (!mb.started && Runs(mb)) { mb.started = true; mb.Call("Start"); }
 			}
+			input?.Invoke();
 			foreach (var mb in behaviours) {
 				if (mb.started && Runs(mb)) { mb.Call("Update"); }
 			}
