@@ -100,6 +100,7 @@ public class MechanicsTests
 		Assert.Equal(new[] { "2", "3", (square * square).ToString() }, Bag.items.Select(i => i.valueString));
 		Assert.Equal(3, Engine.rootObjects.Count(o => o.name == "Item View"));
 		Assert.Equal("1", Entity("Area0,0", "9,9").transform.Find("Item/Label").GetComponent<TextMesh>().text);
+		Assert.False(Entity("Area0,0", "9,9").transform.Find("Item/Shape Image").gameObject.activeSelf);
 
 		Host.Goto(3.5f);
 		Stomp(1);

@@ -96,6 +96,10 @@ public class PlayTests
 		Host.Do("press Space", "wait 1");
 		Assert.Equal(-0.075f, Host.Y, 0.02f);
 		Assert.InRange(x - Host.X, 3.5f, 4f);
+		x = Host.X;
+		Platform.type = PlatformType.Xbox;
+		try { Host.Do("down A", "wait 0.5", "up A"); } finally { Platform.type = PlatformType.Steam; }
+		Assert.True(Host.X < x - 1f);
 	}
 
 	[Fact]
@@ -140,7 +144,10 @@ public class PlayTests
 	public void J11_PauseShowsThePanelAndResumesTogglesSoundRestartsAndExits()
 	{
 		Host.Open(2);
-		Host.Do("press P", "wait 0.3");
+		Host.Do("down D", "wait 0.1", "press P");
+		float x = Host.X;
+		Host.Do("wait 0.3", "up D");
+		Assert.Equal(x, Host.X, 0.001f);
 		Assert.Equal("1-2", Host.Child("Pause Panel", "Level Text"));
 		Assert.Equal("Levers change the numbers\nuntil the lock opens.", Host.Child("Pause Panel", "Card/Text"));
 		Assert.Equal("ExitⒺ", Host.Child("Pause Panel", "Exit Button/Text"));

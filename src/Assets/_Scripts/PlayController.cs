@@ -199,6 +199,7 @@ public class PlayController : MonoBehaviour
     void Update()
     {
         UpdateKeyboardEvents();
+        if (paused) return;
 
         // Calculate the move distance of map & drops
         Vector3 goddessPosition = mapView.GoddessPositionInMap();
@@ -700,7 +701,7 @@ public class PlayController : MonoBehaviour
     public void Resume()
     {
         Sound.PlayButton();
-        scaler.scale(pausePanel, 0.01f, 0.2f, delegate { pausePanel.SetActive(false); });
+        scaler.scale(pausePanel, 0.01f, 0.2f, delegate { pausePanel.SetActive(false); paused = false; });
     }
 
     public void ToggleSound()
@@ -726,6 +727,7 @@ public class PlayController : MonoBehaviour
         Sound.PlayButton();
         pausePanel.transform.localScale = new Vector3(0.01f, 0.01f, 1f);
         pausePanel.SetActive(true);
+        paused = true;
         scaler.scale(pausePanel, 1.0f, 0.2f, delegate { });
     }
 

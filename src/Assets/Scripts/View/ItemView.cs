@@ -49,6 +49,10 @@ public class ItemView : View
         labelYBias = 0;
         labelXBias = 0;
         fontSizeScale = 1.8f;
+        if (itemImageView != null)
+        {
+            itemImageView.gameObject.SetActive(false);
+        }
 
         if (item != null)
         {
@@ -185,6 +189,7 @@ public class ItemView : View
         }
         else
         {
+            itemImageView.gameObject.SetActive(true);
             itemImageView.SetSprite(sp);
         }
     }

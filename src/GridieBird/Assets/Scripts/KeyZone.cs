@@ -4,6 +4,7 @@ using UnityEngine;
 public class Key {
 	
 	public static bool joystickIsActivated = false;
+	static KeyType joystickKeyType;
 	
 	private static Dictionary<KeyType, KeyCode[]> keyDict = new Dictionary<KeyType, KeyCode[]>{
 		{KeyType.Chinese, new KeyCode[]{ KeyCode.C, XboxKey.A}},
@@ -53,12 +54,13 @@ public class Key {
 			joystickIsDown = true;
 		}
 
-		if (kEvent == KeyEvent.Up && joystickIsDown == false) {
+		if (kEvent == KeyEvent.Up && joystickIsDown == false && joystickIsActivated && joystickKeyType == kType) {
 			joystickIsActivated = false;
 			return true;
 		}
 		if (kEvent == KeyEvent.Down && joystickIsDown && joystickIsActivated == false) {
 			joystickIsActivated = true;
+			joystickKeyType = kType;
 			return true;
 		}
 		if (kEvent == KeyEvent.Hold && joystickIsDown && joystickIsActivated) {
