@@ -870,7 +870,7 @@ public class Function {
 		z.num = c.num;
 		i.num = d.num;
 	}
-	static void checkMagicSuqare4() {
+	static void checkMagicSquare4() {
 		// check
 		for(int t = 0; t <= 1000; t ++) {
 			int[] r = Function.magicSquare4Candidate;
@@ -1067,63 +1067,63 @@ public class Function {
 	}
 
 	static int? computeExpression(Parameter[] exp) {
-		var key = new List<Parameter>();
-		var lst = new List<Parameter>();
-		var exp2 = new List<Parameter>(exp);
-		Parameter g = null;
-		while(exp2.Count > 0 || lst.Count > 0) {
-			bool jump = false;
-			if(g != null) {
-				var topLstPriority = lst.Count > 0 ? lst[lst.Count - 1].priority : -1;
-				if(g.priority <= topLstPriority) {
-					jump = true;
+		var operands = new List<Parameter>();
+		var operators = new List<Parameter>();
+		var rest = new List<Parameter>(exp);
+		Parameter pending = null;
+		while(rest.Count > 0 || operators.Count > 0) {
+			bool reduce = false;
+			if(pending != null) {
+				var topOperatorPriority = operators.Count > 0 ? operators[operators.Count - 1].priority : -1;
+				if(pending.priority <= topOperatorPriority) {
+					reduce = true;
 				} else {
-					lst.Add(g);
-					g = null;
+					operators.Add(pending);
+					pending = null;
 				}
-			} else if(exp2.Count > 0) {
-				var p = exp2[0];
-				exp2.RemoveAt(0);
+			} else if(rest.Count > 0) {
+				var p = rest[0];
+				rest.RemoveAt(0);
 				if(p.isOperator) {
-					g = p;
+					pending = p;
 				} else {
-					key.Add(p);
+					operands.Add(p);
 				}
 			} else {
-				jump = true;
+				reduce = true;
 			}
-			if(jump) {
-				var h = lst[lst.Count - 1];
-				lst.RemoveAt(lst.Count - 1);
-				var j = key[key.Count - 1];
-				key.RemoveAt(key.Count - 1);
-				var k = key[key.Count - 1];
-				key.RemoveAt(key.Count - 1);
-				var l = new Parameter();
-				if(h.isSum) {
-					l.num = k.num + j.num;
+			if(reduce) {
+				var op = operators[operators.Count - 1];
+				operators.RemoveAt(operators.Count - 1);
+				var right = operands[operands.Count - 1];
+				operands.RemoveAt(operands.Count - 1);
+				var left = operands[operands.Count - 1];
+				operands.RemoveAt(operands.Count - 1);
+				var result = new Parameter();
+				if(op.isSum) {
+					result.num = left.num + right.num;
 				}
-				if(h.isDiff) {
-					l.num = k.num - j.num;
+				if(op.isDiff) {
+					result.num = left.num - right.num;
 				}
-				if(h.isProd) {
-					l.num = k.num * j.num;
+				if(op.isProd) {
+					result.num = left.num * right.num;
 				}
-				if(h.isQuot) {
-					if(j.num == 0) {
+				if(op.isQuot) {
+					if(right.num == 0) {
 						return null;
 					} else {
-						if(k.num % j.num != 0) {
+						if(left.num % right.num != 0) {
 							return null;
 						}
-						l.num = k.num / j.num;
+						result.num = left.num / right.num;
 					}
 				}
-				key.Add(l);
+				operands.Add(result);
 			}
 		}
-		var m = key[0].num;
-		return m >= 0 ? m : (int?)null;
+		var value = operands[0].num;
+		return value >= 0 ? value : (int?)null;
 	}
 
 	void updateLinear() {
@@ -1132,11 +1132,11 @@ public class Function {
 		// final check
 		Lock.correct = this.y.num == this.f.num;
 		// compose
-		var postiveSig = this.a.num >= 0 ? string.Empty : "-";
+		var positiveSig = this.a.num >= 0 ? string.Empty : "-";
 		var kStr = UnityEngine.Mathf.Abs(this.a.num) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(this.a.num));
 		var bStr = this.b.num == 0 ? string.Empty : (this.b.num > 0) ? " + " + ExpandInt.s(this.b.num) : " - " + ExpandInt.s(-this.b.num);
-		this.board.board.text = "y = " + postiveSig + kStr + "x" + bStr + "\n x = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + postiveSig + kStr + "x" + bStr + "\n f(" + ExpandInt.s(this.x.num) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		this.board.board.text = "y = " + positiveSig + kStr + "x" + bStr + "\n x = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x" + bStr + "\n f(" + ExpandInt.s(this.x.num) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
 	}
 	void updateAbsoluteValue() {
 		var x = this.x.num;
@@ -1155,11 +1155,11 @@ public class Function {
 		// final check
 		Lock.correct = this.y.num == this.f.num;
 		// compose
-		var postiveSig = a >= 0 ? string.Empty : "-";
+		var positiveSig = a >= 0 ? string.Empty : "-";
 		var kStr = UnityEngine.Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(a));
 		var bStr = b == 0 ? string.Empty : (b > 0) ? " + " + ExpandInt.s(b) + string.Empty : " - " + ExpandInt.s(-b) + string.Empty;
-		this.board.board.text = "y = " + postiveSig + kStr + "x²" + bStr + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + postiveSig + kStr + "x²" + bStr + "\n f(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		this.board.board.text = "y = " + positiveSig + kStr + "x²" + bStr + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x²" + bStr + "\n f(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
 	}
 	void configCubic() {
 		// 不要太大了
@@ -1172,10 +1172,10 @@ public class Function {
 		// final check
 		Lock.correct = this.y.num == this.f.num;
 		// compose
-		var postiveSig = a >= 0 ? string.Empty : "-";
+		var positiveSig = a >= 0 ? string.Empty : "-";
 		var kStr = UnityEngine.Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(a));
-		this.board.board.text = "y = " + postiveSig + kStr + "x³" + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + postiveSig + kStr + "x³" + "\nf(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		this.board.board.text = "y = " + positiveSig + kStr + "x³" + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x³" + "\nf(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
 	}
 	void configReciprocal() {
 		x.Base = 4;
@@ -1188,9 +1188,9 @@ public class Function {
 		} else {
 			this.y.num = 999;
 		}
-		var postiveSig = a >= 0 ? string.Empty : "-";
-		var infty = x == 0 ? postiveSig + "∞" : ExpandInt.s(this.y.num);
-		this.board.board.text = "y = " + postiveSig + string.Empty + ExpandInt.s(UnityEngine.Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
+		var positiveSig = a >= 0 ? string.Empty : "-";
+		var infty = x == 0 ? positiveSig + "∞" : ExpandInt.s(this.y.num);
+		this.board.board.text = "y = " + positiveSig + string.Empty + ExpandInt.s(UnityEngine.Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
 	}
 	void updateUstc() {
 		Lock.correct = this.x.num * 10 == this.f.num;

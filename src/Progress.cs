@@ -36,7 +36,7 @@ public class Progress : MonoBehaviour
 		return ChapterStatus.Fresh;
 	}
 
-	public static bool chapterCardColledted(int worldIdx, int chapterIdx)
+	public static bool chapterCardCollected(int worldIdx, int chapterIdx)
 	{
 		var str = chapterString(worldIdx, chapterIdx);
 		if (all.ContainsKey(str)) { return all[str] == ChapterStatus.Card; }

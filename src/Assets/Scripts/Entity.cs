@@ -58,11 +58,11 @@ public struct EntityInfo {//核心数据结构在此。
     public String2 gearIdAndPuzzleId() {
         if (type == EntityType.gear) {
             string[] strs = detail.Split('^');
-            string groupId = ExpandArray.strAt(strs, 0);
+            string gearType = ExpandArray.strAt(strs, 0);
             string puzzleId = ExpandArray.strAt(strs, 1);
-            string angleStr = ExpandArray.strAt(strs, 2);
-            string index = ExpandArray.strAt(strs, 3) == string.Empty ? "0" : ExpandArray.strAt(strs, 3);
-            string gearId = groupId +"."+ angleStr + "." + index;
+            string paramId = ExpandArray.strAt(strs, 2);
+            string digitIdx = ExpandArray.strAt(strs, 3) == string.Empty ? "0" : ExpandArray.strAt(strs, 3);
+            string gearId = gearType +"."+ paramId + "." + digitIdx;
             return new String2(gearId, puzzleId);
         }
         return new String2(string.Empty, string.Empty);

@@ -854,8 +854,8 @@ public class PlayController : MonoBehaviour
         else
         {
             mapZoomedOut = true;
-            float apptScale = Mathf.Min(screenW / mapView.W, screenH / mapView.H) * 0.9f;
-            tween.ChangeView(mapView, 0f, 0f, mapView.W, mapView.H, apptScale, apptScale, 0f, 0.4f, delegate { });
+            float fitScale = Mathf.Min(screenW / mapView.W, screenH / mapView.H) * 0.9f;
+            tween.ChangeView(mapView, 0f, 0f, mapView.W, mapView.H, fitScale, fitScale, 0f, 0.4f, delegate { });
         }
     }
 

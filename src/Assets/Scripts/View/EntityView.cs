@@ -69,17 +69,17 @@ public class EntityView : View {
 					var pair = info.gearIdAndPuzzleId();
 					string gearId = pair.a;
 					string puzzleId = pair.b;
-					string gearString = info.detail.Split('^')[0];
-					string dataString = string.Empty;
+					string gearType = info.detail.Split('^')[0];
+					string paramId = string.Empty;
 					string[] splits = info.detail.Split('^');
 					if (splits.Length >= 3) {
-						dataString = splits[2];
+						paramId = splits[2];
 					}
-					int codeOwnerRoleIdx = 0;
+					int digitIdx = 0;
 					if (splits.Length >= 4) {
-						codeOwnerRoleIdx = int.Parse(splits[3]);
+						digitIdx = int.Parse(splits[3]);
 					}
-					Puzzle.of(puzzleId).addGear(gearId, gearString, dataString, codeOwnerRoleIdx);
+					Puzzle.of(puzzleId).addGear(gearId, gearType, paramId, digitIdx);
 					if (Puzzle.of(puzzleId).gearDict.ContainsKey(gearId)) {
 						Gear gear = Puzzle.of(puzzleId).gearDict[gearId];
 						if (gear.type == GearType.lever) {

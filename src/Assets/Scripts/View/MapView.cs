@@ -933,14 +933,14 @@ public class MapView : View
 		}
 		else if (ev.isSlot(false))//add corresponding item to bag, if the slot contains item
 		{
-			Item ioEntityItem = ev.item ();
-			if(ioEntityItem != null)
+			Item slotItem = ev.item ();
+			if(slotItem != null)
 			{
 				Frame evFrame = frameOf(ev);
 				Frame itemFrame = new Frame(evFrame.cx, evFrame.cy, evFrame.w * ev.itemScale, evFrame.h * ev.itemScale);
 				
 				if(getItemDelegate != null)
-					getItemDelegate(ioEntityItem, itemFrame);
+					getItemDelegate(slotItem, itemFrame);
 				
 				GoddessStatus.isTeleporting = true;
 				operateEntityView (ev);
@@ -995,10 +995,10 @@ public class MapView : View
 			EntityView tev = tuple.Second;
 			if(av.coor == ev.areaCoor && tev.coor == ev.coor)
 				continue;
-			Item tMbItem = tev.teleporter();
-			if(tMbItem != null)
+			Item teleporterItem = tev.teleporter();
+			if(teleporterItem != null)
 			{
-				if(tMbItem.type == item.type && tMbItem.valueString == item.valueString)
+				if(teleporterItem.type == item.type && teleporterItem.valueString == item.valueString)
 				{
 					teleportTo(tev);
 					break;
@@ -1134,20 +1134,20 @@ public class MapView : View
 	}
 	private void setAreaViewFrameOf(Coor coor)
 	{
-		float areaSize = W / Chapter.nAreaCol;
-		float entitySize = H / Chapter.nAreaRow;
+		float areaWidth = W / Chapter.nAreaCol;
+		float areaHeight = H / Chapter.nAreaRow;
 		if (areaViewDict.ContainsKey (coor)) {
 			AreaView av = areaViewDict [coor];
-			float areaX = areaSize * (coor.col - minAreaCol + 0.5f) - W * 0.5f;
-			float areaY = H - entitySize * (coor.row - minAreaRow + 0.5f) - H * 0.5f;
+			float areaX = areaWidth * (coor.col - minAreaCol + 0.5f) - W * 0.5f;
+			float areaY = H - areaHeight * (coor.row - minAreaRow + 0.5f) - H * 0.5f;
 
 			av.gameObject.transform.localScale = Vector3.one;
-			av.ResetFrame (areaX, areaY, areaSize, entitySize);
+			av.ResetFrame (areaX, areaY, areaWidth, areaHeight);
 			
-			float entityWidth = areaSize / Size.areaSize;
-			float entityHeight = entitySize / Size.areaSize;
-			foreach (Grid gv in av.grids) {
-				Coor ec = gv.coor;
+			float entityWidth = areaWidth / Size.areaSize;
+			float entityHeight = areaHeight / Size.areaSize;
+			foreach (Grid grid in av.grids) {
+				Coor ec = grid.coor;
 				
 				float egX = entityWidth*ec.col;
 				float egY = -entityHeight * (Size.areaSize - 1 - ec.row);
