@@ -82,7 +82,7 @@ public class BgmController : MonoBehaviour
 
 	private void resetCanvas()
 	{
-		var rect = canvas.GetComponent<RectTransform>() as RectTransform;
+		var rect = canvas.GetComponent<RectTransform>();
 		canvasW = rect.rect.width;
 		canvasH = rect.rect.height;
 	}
@@ -93,7 +93,7 @@ public class BgmController : MonoBehaviour
 
 		float v = Mathf.Max(canvasW, canvasH);
 
-		var rect = bg.GetComponent<RectTransform>() as RectTransform;
+		var rect = bg.GetComponent<RectTransform>();
 		rect.anchorMin = new Vector2(0.5f, 0.5f);
 		rect.anchorMax = new Vector2(0.5f, 0.5f);
 		rect.sizeDelta = new Vector2(v, v);

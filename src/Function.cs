@@ -1133,14 +1133,14 @@ public class Function {
 		Lock.correct = this.y.num == this.f.num;
 		// compose
 		var positiveSig = this.a.num >= 0 ? string.Empty : "-";
-		var kStr = UnityEngine.Mathf.Abs(this.a.num) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(this.a.num));
+		var kStr = Mathf.Abs(this.a.num) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(this.a.num));
 		var bStr = this.b.num == 0 ? string.Empty : (this.b.num > 0) ? " + " + ExpandInt.s(this.b.num) : " - " + ExpandInt.s(-this.b.num);
 		this.board.board.text = "y = " + positiveSig + kStr + "x" + bStr + "\n x = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
 		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x" + bStr + "\n f(" + ExpandInt.s(this.x.num) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
 	}
 	void updateAbsoluteValue() {
 		var x = this.x.num;
-		this.y.num = UnityEngine.Mathf.Abs(x);
+		this.y.num = Mathf.Abs(x);
 		this.board.board.text = "y = |x|\n x = " + x.ToString() + ", y = " + this.y.num.ToString();
 	}
 	void configQuadratic() {
@@ -1156,7 +1156,7 @@ public class Function {
 		Lock.correct = this.y.num == this.f.num;
 		// compose
 		var positiveSig = a >= 0 ? string.Empty : "-";
-		var kStr = UnityEngine.Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(a));
+		var kStr = Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(a));
 		var bStr = b == 0 ? string.Empty : (b > 0) ? " + " + ExpandInt.s(b) + string.Empty : " - " + ExpandInt.s(-b) + string.Empty;
 		this.board.board.text = "y = " + positiveSig + kStr + "x²" + bStr + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
 		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x²" + bStr + "\n f(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
@@ -1173,7 +1173,7 @@ public class Function {
 		Lock.correct = this.y.num == this.f.num;
 		// compose
 		var positiveSig = a >= 0 ? string.Empty : "-";
-		var kStr = UnityEngine.Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(a));
+		var kStr = Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(a));
 		this.board.board.text = "y = " + positiveSig + kStr + "x³" + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
 		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x³" + "\nf(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
 	}
@@ -1190,7 +1190,7 @@ public class Function {
 		}
 		var positiveSig = a >= 0 ? string.Empty : "-";
 		var infty = x == 0 ? positiveSig + "∞" : ExpandInt.s(this.y.num);
-		this.board.board.text = "y = " + positiveSig + string.Empty + ExpandInt.s(UnityEngine.Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
+		this.board.board.text = "y = " + positiveSig + string.Empty + ExpandInt.s(Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
 	}
 	void updateUstc() {
 		Lock.correct = this.x.num * 10 == this.f.num;
@@ -1602,15 +1602,15 @@ public class Function {
 		if(calc < 0) {
 			this.y.num = this.y2.num = 0;
 		} else {
-			var fit = (int)UnityEngine.Mathf.Sqrt(calc);
+			var fit = (int)Mathf.Sqrt(calc);
 			this.y.num = fit;
 			this.y2.num = - fit;
 		}
 		// compose
 		var a1Sig = a >= 0 ? string.Empty : "-";
-		var a1Str = UnityEngine.Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(a));
+		var a1Str = Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(a));
 		var b1Sig = b >= 0 ? " + " : " - ";
-		var b1Str = UnityEngine.Mathf.Abs(b) == 1 ? string.Empty : ExpandInt.s(UnityEngine.Mathf.Abs(b));
+		var b1Str = Mathf.Abs(b) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(b));
 		var d1Str = d == 0 ? "x" : "(x " + this.d.operatorStr + ")";
 		this.board.board.text = a1Sig + a1Str + d1Str + "²" + b1Sig + string.Empty + b1Str + "y² = " + ExpandInt.s(c) + "\n x = " + ExpandInt.s((int)x) + "\ny₁ = " + ExpandInt.s(this.y.num) + ", y₂ = " + ExpandInt.s(this.y2.num) + string.Empty;
 	}
@@ -1663,7 +1663,7 @@ public class Function {
 		Lock2.correct = Lock.correct;
 		Lock3.correct = Lock.correct;
 		var sig = a.num >= 0 ? "+" : "-";
-		this.board.board.text = "x³" + sig + string.Empty + ExpandInt.s(UnityEngine.Mathf.Abs(3 * a.num)) + "x²" + "+" + ExpandInt.s(3 * a.num * a.num) + "x" + sig + string.Empty + ExpandInt.s(UnityEngine.Mathf.Abs(a.num * a.num * a.num)) + "=0\nx = " + ExpandInt.s(x.num) + string.Empty;
+		this.board.board.text = "x³" + sig + string.Empty + ExpandInt.s(Mathf.Abs(3 * a.num)) + "x²" + "+" + ExpandInt.s(3 * a.num * a.num) + "x" + sig + string.Empty + ExpandInt.s(Mathf.Abs(a.num * a.num * a.num)) + "=0\nx = " + ExpandInt.s(x.num) + string.Empty;
 	}
 	void updateOneFourEquation() {
 		Lock.correct = this.x.num == - this.a.num;
@@ -1671,10 +1671,10 @@ public class Function {
 		Lock3.correct = this.x.num == - this.c.num;
 		Lock4.correct = this.x.num == - this.d.num;
 
-		var a = this.a.num > 0 ? "+" + ExpandInt.s(UnityEngine.Mathf.Abs(this.a.num)) : "-" + ExpandInt.s(UnityEngine.Mathf.Abs(this.a.num));
-		var b = this.b.num > 0 ? "+" + ExpandInt.s(UnityEngine.Mathf.Abs(this.b.num)) : "-" + ExpandInt.s(UnityEngine.Mathf.Abs(this.b.num));
-		var c = this.c.num > 0 ? "+" + ExpandInt.s(UnityEngine.Mathf.Abs(this.c.num)) : "-" + ExpandInt.s(UnityEngine.Mathf.Abs(this.c.num));
-		var d = this.d.num > 0 ? "+" + ExpandInt.s(UnityEngine.Mathf.Abs(this.d.num)) : "-" + ExpandInt.s(UnityEngine.Mathf.Abs(this.d.num));
+		var a = this.a.num > 0 ? "+" + ExpandInt.s(Mathf.Abs(this.a.num)) : "-" + ExpandInt.s(Mathf.Abs(this.a.num));
+		var b = this.b.num > 0 ? "+" + ExpandInt.s(Mathf.Abs(this.b.num)) : "-" + ExpandInt.s(Mathf.Abs(this.b.num));
+		var c = this.c.num > 0 ? "+" + ExpandInt.s(Mathf.Abs(this.c.num)) : "-" + ExpandInt.s(Mathf.Abs(this.c.num));
+		var d = this.d.num > 0 ? "+" + ExpandInt.s(Mathf.Abs(this.d.num)) : "-" + ExpandInt.s(Mathf.Abs(this.d.num));
 
 		this.board.board.text = "\n(x" + a + ")(x" + b + ")(x" + c + ")(x" + d + ")=0\nx = " + ExpandInt.s(x.num) + "\n";
 	}
@@ -2118,7 +2118,7 @@ public class Function {
 		var enum_ = Expandstring.intValue(e);
 		var fnum = Expandstring.intValue(f);
 		if(anum == bnum && cnum == dnum && enum_ == fnum) {
-			volume = ExpandInt.s((int)UnityEngine.Mathf.Sqrt(anum * cnum * fnum));
+			volume = ExpandInt.s((int)Mathf.Sqrt(anum * cnum * fnum));
 			if(this.V.num * this.V.num == anum * cnum * fnum) {
 				correct = true;
 			}
@@ -2784,7 +2784,7 @@ public class Function {
 	// a * x + b
 	// f     g
 	void updateIntegrationLinear() {
-		var S = UnityEngine.Mathf.Abs(a.num * g.num * g.num / 2 + b.num * g.num - (a.num * f.num * f.num / 2 + b.num * f.num));
+		var S = Mathf.Abs(a.num * g.num * g.num / 2 + b.num * g.num - (a.num * f.num * f.num / 2 + b.num * f.num));
 		if(this.S.item != null) {
 			this.S.item.S = S;
 		}
@@ -2818,7 +2818,7 @@ public class Function {
 		};
 	}
 	void configIntegrationLinearDoor() {
-		var S = UnityEngine.Mathf.Abs(a.num * g.num * g.num / 2 + b.num * g.num - (a.num * f.num * f.num / 2 + b.num * f.num));
+		var S = Mathf.Abs(a.num * g.num * g.num / 2 + b.num * g.num - (a.num * f.num * f.num / 2 + b.num * f.num));
 		var i = new Item();
 		i.type = ItemType.integration;
 		i.S = S;
@@ -3181,7 +3181,7 @@ public class Function {
 		this.board.board.text += "f(x)=" + ExpandInt.s(3 * this.a.num) + "x² ⇒ F(x)=" + ExpandInt.s(this.b.num) + "x³+C ";
 	}
 	void updateIntegrationArea() {
-		Lock.correct = this.S.num == UnityEngine.Mathf.Abs(this.d.num - this.c.num) * this.a.num;
+		Lock.correct = this.S.num == Mathf.Abs(this.d.num - this.c.num) * this.a.num;
 		var pa = point(c.num, -0.7f);
 		var pb = point(d.num, -0.7f);
 		var pc = point((c.num + d.num) * 0.5f, a.num * 0.5f);
@@ -3211,7 +3211,7 @@ public class Function {
 		};
 	}
 	void updateIntegrationAreaB() {
-		Lock.correct = this.S.num == UnityEngine.Mathf.Abs(this.d.num * this.d.num - this.c.num * this.c.num) / 2;
+		Lock.correct = this.S.num == Mathf.Abs(this.d.num * this.d.num - this.c.num * this.c.num) / 2;
 		var pa = point(c.num, -0.7f);
 		var pb = point(d.num, -0.7f);
 		var pc = point((c.num + d.num) * 0.5f, d.num / 3f);
@@ -3241,7 +3241,7 @@ public class Function {
 		};
 	}
 	void updateIntegrationAreaC() {
-		Lock.correct = this.S.num == UnityEngine.Mathf.Abs(this.d.num * this.d.num * this.d.num - this.c.num * this.c.num * this.c.num);
+		Lock.correct = this.S.num == Mathf.Abs(this.d.num * this.d.num * this.d.num - this.c.num * this.c.num * this.c.num);
 		var pa = point(c.num, -0.7f);
 		var pb = point(d.num, -0.7f);
 		var pc = point((c.num + d.num) * 0.5f, d.num / 3f);
@@ -3276,7 +3276,7 @@ public class Function {
 		} else {
 			this.a.num = 1; this.c.num = 9; this.b.num = 2;
 		}
-		var S = UnityEngine.Mathf.Abs(
+		var S = Mathf.Abs(
 				a.num * g.num * g.num * g.num + 3 * c.num * b.num * g.num
 				-
 				(a.num * f.num * f.num * f.num + 3 * c.num * b.num * f.num)
@@ -3299,7 +3299,7 @@ public class Function {
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(135, 80, 120, 18, "f(x) = " + f1 + string.Empty),
 			Tuple.NewFS(135, 60, 120, 18, "F(x) = " + F1 + string.Empty),
-			Tuple.NewFS(130, 40, 120, 17, "S = F(" + ExpandInt.s(UnityEngine.Mathf.Max(this.g.num, this.f.num)) + ")) - F(" + ExpandInt.s(UnityEngine.Mathf.Min(this.g.num, this.f.num)) + "))"),
+			Tuple.NewFS(130, 40, 120, 17, "S = F(" + ExpandInt.s(Mathf.Max(this.g.num, this.f.num)) + ")) - F(" + ExpandInt.s(Mathf.Min(this.g.num, this.f.num)) + "))"),
 			Tuple.NewFS(135, 20, 120, 18, " = " + Sv + string.Empty),
 		};
 		if(this.V.num == 0) {
@@ -3333,7 +3333,7 @@ public class Function {
 		} else {
 			this.a.num = 1; this.c.num = 9; this.b.num = 2;
 		}
-		var S = UnityEngine.Mathf.Abs(
+		var S = Mathf.Abs(
 				a.num * g.num * g.num * g.num + 3 * c.num * b.num * g.num
 				-
 				(a.num * f.num * f.num * f.num + 3 * c.num * b.num * f.num)
@@ -3348,10 +3348,10 @@ public class Function {
 	}
 
 	Tuple<int, int> reduceFraction(int nn, int dd) {
-		if(UnityEngine.Mathf.Min(nn, dd) == 0){
+		if(Mathf.Min(nn, dd) == 0){
 			return new Tuple<int, int>(nn, dd);
 		}
-		var m = UnityEngine.Mathf.Min(nn, dd);
+		var m = Mathf.Min(nn, dd);
 		for(int i = 1; i <= m; i ++) {
 			var j = m + 1 - i;
 			if(nn % j == 0 && dd % j == 0) {

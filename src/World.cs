@@ -65,7 +65,7 @@ public class World
 
 		for (var i = 0; i < 20; i++) {
 			var imagePath = "Sprites/World/" + prefix + i.ToString();
-			if (!!Resources.Load(imagePath, typeof(Sprite))) {
+			if (Resources.Load(imagePath, typeof(Sprite))) {
 				blockImages.Add(Resources.Load<Sprite>(imagePath));
 			}
 		}

@@ -10,12 +10,7 @@ public class Entity {
     //构造方法
     public Entity(Coor coor, EntityInfo[] infos) {
         //rounds默认为1、2、3。
-        this.coor = Coor.Zero();
-        var rounds = new HashSet<int>();
-        rounds.Add(1);
-        rounds.Add(2);
-        rounds.Add(3);
-        this.rounds = rounds;
+        this.rounds = new HashSet<int> { 1, 2, 3 };
         this.coor = coor;
         this.infos = infos;
     }

@@ -466,7 +466,6 @@ public class PlayController : MonoBehaviour
     void ResetItemViews()
     {
         if (itemViews.Count == 0) return;
-        float btnSize = screenSht * 0.1f;
         for (int i = 0; i < itemViews.Count; ++i)
         {
             if (itemViews[i] != null)

@@ -12,8 +12,7 @@ public class Tuple<T1, T2> {
 }
 public static class Tuple {
     public static Tuple<T1, T2> New<T1, T2>(T1 first, T2 second) {
-        var tuple = new Tuple<T1, T2>(first, second);
-        return tuple;
+        return new Tuple<T1, T2>(first, second);
     }
     public static Tuple<Frame, string> NewFS(Frame f, string s) {
         return new Tuple<Frame, string>(f, s);

@@ -213,7 +213,6 @@ public class EntityView : View {
 
 	public bool isSlot(bool empty) {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.type == GearType.slot) {
 				if (empty && gear.item == null) {
@@ -229,7 +228,6 @@ public class EntityView : View {
 
 	public Item teleporter() {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.type == GearType.teleporter && !gear.locked) {
 				return gear.item;
@@ -240,7 +238,6 @@ public class EntityView : View {
 
 	public Item item() {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.type == GearType.slot) {
 				return gear.item;
@@ -251,7 +248,6 @@ public class EntityView : View {
 
 	public Item doorItem() {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.type == GearType.door) {
 				return gear.item;
@@ -313,7 +309,6 @@ public class EntityView : View {
 			return;
 		}
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			gear.operate();
 		}
@@ -321,7 +316,6 @@ public class EntityView : View {
 
 	public void update() {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.imageId != string.Empty) {
 				SetSprite(Resources.Load<Sprite>("Sprites/Gear/" + gear.imageId));
@@ -368,7 +362,6 @@ public class EntityView : View {
 
 	public bool movable() {
 		foreach (var tuple in puzzleAndGears()) {
-			Puzzle puzzle = tuple.First;
 			Gear gear = tuple.Second;
 			if (gear.type == GearType.dx || gear.type == GearType.dy) {
 				return true;

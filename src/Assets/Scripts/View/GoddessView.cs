@@ -4,19 +4,19 @@ using UnityEngine;
 public class GoddessView : View
 {
 
-    UnityEngine.Sprite[] standSprites;
-    UnityEngine.Sprite[] fallSprites;
-    UnityEngine.Sprite[] runSprites;
-    UnityEngine.Sprite[] stepSprites;
-    UnityEngine.Sprite[] leapSprites;
-    UnityEngine.Sprite[] climbSprites1;
-    UnityEngine.Sprite[] climbSprites2;
-    UnityEngine.Sprite[] climbSprites3;
-    UnityEngine.Sprite[] stompSprites;
+    Sprite[] standSprites;
+    Sprite[] fallSprites;
+    Sprite[] runSprites;
+    Sprite[] stepSprites;
+    Sprite[] leapSprites;
+    Sprite[] climbSprites1;
+    Sprite[] climbSprites2;
+    Sprite[] climbSprites3;
+    Sprite[] stompSprites;
 
-    UnityEngine.Sprite[] currentSprites;
+    Sprite[] currentSprites;
 
-    UnityEngine.SpriteRenderer sp;
+    SpriteRenderer sp;
 
     AudioClip heelClip;
 
@@ -61,39 +61,30 @@ public class GoddessView : View
     void InitSprites()
     {
 
-        var sNames = new string[] { "stand1", "stand2", "stand3", "stand4", "stand5", "stand6", "stand7", "stand8", "stand9" };
-        standSprites = ReadSprites(sNames);
+        standSprites = ReadSprites(new string[] { "stand1", "stand2", "stand3", "stand4", "stand5", "stand6", "stand7", "stand8", "stand9" });
 
-        var sNames1 = new string[] { "fall1", "fall2", "fall3", "fall4", "fall5", "fall6", "fall7", "fall8" };
-        fallSprites = ReadSprites(sNames1);
+        fallSprites = ReadSprites(new string[] { "fall1", "fall2", "fall3", "fall4", "fall5", "fall6", "fall7", "fall8" });
 
-        var sNames2 = new string[] { "run1", "run2", "run3", "run4", "run5", "run6", "run7", "run8" };
-        runSprites = ReadSprites(sNames2);
+        runSprites = ReadSprites(new string[] { "run1", "run2", "run3", "run4", "run5", "run6", "run7", "run8" });
 
-        var sNames4 = new string[] { "run1", "run2", "run3", "run3", "run5", "run7" };
-        stepSprites = ReadSprites(sNames4);
+        stepSprites = ReadSprites(new string[] { "run1", "run2", "run3", "run3", "run5", "run7" });
 
-        var sNames5 = new string[] { "run1", "run2", "run3", "run3", "run3", "run3", "run3", "run4", "run5", "run6", "run7" };
-        leapSprites = ReadSprites(sNames5);
+        leapSprites = ReadSprites(new string[] { "run1", "run2", "run3", "run3", "run3", "run3", "run3", "run4", "run5", "run6", "run7" });
 
-        var sNames3 = new string[] { "climb1", "climb2", "climb3", "climb4", "climb5", "climb6" };
-        climbSprites1 = ReadSprites(sNames3);
+        climbSprites1 = ReadSprites(new string[] { "climb1", "climb2", "climb3", "climb4", "climb5", "climb6" });
 
-        var sNames_climb_2 = new string[] { "climb7", "climb8", "climb9", "climb10", "climb11", "climb12", "climb13", "climb14", "climb15", "climb16" };
-        climbSprites2 = ReadSprites(sNames_climb_2);
+        climbSprites2 = ReadSprites(new string[] { "climb7", "climb8", "climb9", "climb10", "climb11", "climb12", "climb13", "climb14", "climb15", "climb16" });
 
-        var sNames_climb_3 = new string[] { "climb17", "climb18", "climb19", "climb20", "climb21", "climb22", "climb23", "climb24", "climb25", "climb26" };
-        climbSprites3 = ReadSprites(sNames_climb_3);
+        climbSprites3 = ReadSprites(new string[] { "climb17", "climb18", "climb19", "climb20", "climb21", "climb22", "climb23", "climb24", "climb25", "climb26" });
 
-        var sNames6 = new string[] { "stomp1", "stomp2", "stomp3", "stomp4", "stomp5", "stomp6", "stomp7", "stomp8", "stomp9" };
-        stompSprites = ReadSprites(sNames6);
+        stompSprites = ReadSprites(new string[] { "stomp1", "stomp2", "stomp3", "stomp4", "stomp5", "stomp6", "stomp7", "stomp8", "stomp9" });
     }
     Sprite[] ReadSprites(string[] spNames)
     {
         var res = new List<Sprite>();
         foreach (var nm in spNames)
         {
-            res.Add(UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Goddess/" + nm));
+            res.Add(Resources.Load<Sprite>("Sprites/Goddess/" + nm));
         }
         return res.ToArray();
     }

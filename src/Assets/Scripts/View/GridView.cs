@@ -41,7 +41,7 @@ public class GridView : View
         {
             spName = "yGrid";
         }
-        gridImageView.AddSpriteObject(UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Other/" + spName));
+        gridImageView.AddSpriteObject(Resources.Load<Sprite>("Sprites/Other/" + spName));
     }
 
     void initXLabels(int[] idxs)

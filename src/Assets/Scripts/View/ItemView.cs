@@ -34,11 +34,11 @@ public class ItemView : View
         label.SetParent(this);
         label.SetTextColor(Fixed ? Color.white : Color.black);
 
-        AddSpriteObject(UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Item/item"));
+        AddSpriteObject(Resources.Load<Sprite>("Sprites/Item/item"));
 
         if (Fixed)
         {
-            SetSprite(UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Bg/empty"));
+            SetSprite(Resources.Load<Sprite>("Sprites/Bg/empty"));
         }
 
         config(item);
@@ -56,102 +56,100 @@ public class ItemView : View
 
         if (item != null)
         {
-            Item it = (Item)item;
-
             SetHidden(false);
-            label.SetText(it.valueString);
+            label.SetText(item.valueString);
 
-            if (it.type == ItemType.constant && it.valueString.Length >= 3)
+            if (item.type == ItemType.constant && item.valueString.Length >= 3)
             {
                 fontSizeScale = 1.4f;
             }
 
-            if (it.type == ItemType.shapeSquare)
+            if (item.type == ItemType.shapeSquare)
             {
                 fontSizeScale = 1.2f;
                 configItemImageView("shapeSquare");
             }
-            if (it.type == ItemType.shapeTriangle)
+            if (item.type == ItemType.shapeTriangle)
             {
                 fontSizeScale = 1f;
                 labelYBias = 0.185f;
                 labelXBias = -0.035f;
                 configItemImageView("shapeTriangle");
             }
-            if (it.type == ItemType.shapeRectangle)
+            if (item.type == ItemType.shapeRectangle)
             {
                 fontSizeScale = 1.2f;
                 configItemImageView("shapeRectangle");
             }
-            if (it.type == ItemType.shapeTrapezoid)
+            if (item.type == ItemType.shapeTrapezoid)
             {
                 fontSizeScale = 1.2f;
                 labelYBias = 0.03f;
                 configItemImageView("shapeTrapezoid");
             }
-            if (it.type == ItemType.shapeCircle)
+            if (item.type == ItemType.shapeCircle)
             {
                 fontSizeScale = 1.1f;
                 configItemImageView("shapeCircle");
             }
-            if (it.type == ItemType.shapeEllipse)
+            if (item.type == ItemType.shapeEllipse)
             {
                 fontSizeScale = 1.1f;
                 configItemImageView("shapeEllipse");
             }
 
-            if (it.type == ItemType.figureCube)
+            if (item.type == ItemType.figureCube)
             {
                 fontSizeScale = 0.8f;
                 labelXBias = -0.1f;
                 labelYBias = 0.08f;
                 configItemImageView("figureCube");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figurePyramid)
+            if (item.type == ItemType.figurePyramid)
             {
                 fontSizeScale = 0.8f;
                 labelXBias = -0.01f;
                 labelYBias = 0.15f;
                 configItemImageView("figurePyramid");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figureCuboid)
+            if (item.type == ItemType.figureCuboid)
             {
                 fontSizeScale = 0.8f;
                 labelXBias = -0.05f;
                 labelYBias = 0.08f;
                 configItemImageView("figureCuboid");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figureCylinder)
+            if (item.type == ItemType.figureCylinder)
             {
                 fontSizeScale = 0.8f;
                 labelYBias = 0.05f;
                 configItemImageView("figureCylinder");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figureCone)
+            if (item.type == ItemType.figureCone)
             {
                 fontSizeScale = 0.8f;
                 labelYBias = 0.2f;
                 configItemImageView("figureCone");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figureSphere)
+            if (item.type == ItemType.figureSphere)
             {
                 fontSizeScale = 0.75f;
                 labelYBias = -0.08f;
                 configItemImageView("figureSphere");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.figureSemiSphere)
+            if (item.type == ItemType.figureSemiSphere)
             {
                 fontSizeScale = 0.8f;
                 configItemImageView("figureSemiSphere");
-                itemImageView.SetAlpha(it.activated ? 1f : 0.3f);
+                itemImageView.SetAlpha(item.activated ? 1f : 0.3f);
             }
-            if (it.type == ItemType.integration)
+            if (item.type == ItemType.integration)
             {
                 fontSizeScale = 1f;
                 if (label.Text.Length > 3)
@@ -174,7 +172,7 @@ public class ItemView : View
 
     void configItemImageView(string spriteName)
     {
-        var sp = UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Item/" + spriteName);
+        var sp = Resources.Load<Sprite>("Sprites/Item/" + spriteName);
         if (itemImageView == null)
         {
             var obj = new GameObject();

@@ -15,7 +15,7 @@ public class KeySymbol : MonoBehaviour
         imageObj.name = "Highlight";
         var img = imageObj.AddComponent<Image>();
         img.transform.SetParent(gameObject.transform);
-        img.sprite = UnityEngine.Resources.Load<UnityEngine.Sprite>("Sprites/Other/key");
+        img.sprite = Resources.Load<Sprite>("Sprites/Other/key");
 
         var rt = imageObj.GetComponent<RectTransform>();
         rt.localPosition = Vector3.zero;

@@ -21,9 +21,9 @@ public class Label : View
         gameObject.name = "Label";
         textMesh = gameObject.AddComponent<TextMesh>();
 
-        textMesh.color = UnityEngine.Color.black;
-        textMesh.anchor = UnityEngine.TextAnchor.MiddleCenter;
-        textMesh.alignment = UnityEngine.TextAlignment.Center;
+        textMesh.color = Color.black;
+        textMesh.anchor = TextAnchor.MiddleCenter;
+        textMesh.alignment = TextAlignment.Center;
     }
 
     public void SetText(string text)
@@ -54,7 +54,7 @@ public class Label : View
             fs = 500;
         }
         textMesh.fontSize = fs;
-        transform.localScale = 5f / ((float)fs / relativeTextSize / sht) * Vector3.one;
+        transform.localScale = 5f / (fs / relativeTextSize / sht) * Vector3.one;
     }
 
     public void ResetTextSize(float sz)

@@ -460,7 +460,6 @@ public class MapView : View
 		float maxX = nowX + ((eSize * 1.15f) + maxDistance) * GoddessOrientation.value;
 		
 		foreach (Tuple<AreaView,EntityView> tuple in activeAreaViewsAndEntityViews()) {
-			AreaView av = tuple.First;
 			EntityView ev = tuple.Second;
 			if (ev.isCoin ())
 				continue;
@@ -557,7 +556,6 @@ public class MapView : View
 	private bool rectIsEmpty (Frame rect, TouchType touchType)
 	{
 		foreach (Tuple<AreaView,EntityView> tuple in activeAreaViewsAndEntityViews()) {
-			AreaView av = tuple.First;
 			EntityView ev = tuple.Second;
 			if (ev.isCoin () || ev.isEmpty)
 				continue;
@@ -884,7 +882,6 @@ public class MapView : View
 	
 	private void changeCurAreaCoorTo (Coor newCoor)
 	{
-		Coor oldCoor = curAreaCoor;
 		curAreaCoor = newCoor;
 	}
 

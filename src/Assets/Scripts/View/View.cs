@@ -42,7 +42,7 @@ public class View : MonoBehaviour {
         spriteObj = new GameObject();
         spriteObj.name = "Sprite";
         spriteObj.layer = gameObject.layer;
-        SpriteRenderer spriteRenderer = spriteObj.AddComponent<SpriteRenderer>();
+        spriteObj.AddComponent<SpriteRenderer>();
         spriteObj.transform.SetParent(gameObject.transform);
         spriteObj.transform.localScale = Vector3.one;
         spriteObj.transform.localPosition = Vector3.zero;
