@@ -81,7 +81,7 @@ public class Chapter {
     }
     public static void changeTo(int newIdx) {
         if (newIdx < 1) { idx = 1; }
-        else if (newIdx > 9) { idx = 9; }
+        else if (newIdx > Level.ChapterCountPerWorld) { idx = Level.ChapterCountPerWorld; }
         else
             idx = newIdx;
         PlayerPrefs.SetInt("Chapter.idx", idx);

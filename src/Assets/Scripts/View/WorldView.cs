@@ -18,8 +18,8 @@ public class WorldView : MonoBehaviour
 
     void initChapterBtns(string chapterPrefix)
     {
-        chapterBtnObjs = new GameObject[9];
-        for (int i = 1; i <= 9; i++)
+        chapterBtnObjs = new GameObject[Level.ChapterCountPerWorld];
+        for (int i = 1; i <= Level.ChapterCountPerWorld; i++)
         {
             string assetStr = chapterPrefix + i.ToString();
             bool result = Resources.Load("Data/chapter/" + chapterPrefix + "/" + assetStr);
