@@ -1135,8 +1135,8 @@ public class Function {
 		var positiveSig = this.a.num >= 0 ? string.Empty : "-";
 		var kStr = Mathf.Abs(this.a.num) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(this.a.num));
 		var bStr = this.b.num == 0 ? string.Empty : (this.b.num > 0) ? " + " + ExpandInt.s(this.b.num) : " - " + ExpandInt.s(-this.b.num);
-		this.board.board.text = "y = " + positiveSig + kStr + "x" + bStr + "\n x = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x" + bStr + "\n f(" + ExpandInt.s(this.x.num) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		this.board.board.text = "y = " + positiveSig + kStr + "x" + bStr + "\n x = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num);
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x" + bStr + "\n f(" + ExpandInt.s(this.x.num) + ") = " + ExpandInt.s(this.f.num);
 	}
 	void updateAbsoluteValue() {
 		var x = this.x.num;
@@ -1157,9 +1157,9 @@ public class Function {
 		// compose
 		var positiveSig = a >= 0 ? string.Empty : "-";
 		var kStr = Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(a));
-		var bStr = b == 0 ? string.Empty : (b > 0) ? " + " + ExpandInt.s(b) + string.Empty : " - " + ExpandInt.s(-b) + string.Empty;
-		this.board.board.text = "y = " + positiveSig + kStr + "x²" + bStr + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x²" + bStr + "\n f(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		var bStr = b == 0 ? string.Empty : (b > 0) ? " + " + ExpandInt.s(b) : " - " + ExpandInt.s(-b);
+		this.board.board.text = "y = " + positiveSig + kStr + "x²" + bStr + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num);
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x²" + bStr + "\n f(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num);
 	}
 	void configCubic() {
 		// 不要太大了
@@ -1174,8 +1174,8 @@ public class Function {
 		// compose
 		var positiveSig = a >= 0 ? string.Empty : "-";
 		var kStr = Mathf.Abs(a) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(a));
-		this.board.board.text = "y = " + positiveSig + kStr + "x³" + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x³" + "\nf(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num) + string.Empty;
+		this.board.board.text = "y = " + positiveSig + kStr + "x³" + "\n x = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(this.y.num);
+		this.board2.board.text = "f(x) = " + positiveSig + kStr + "x³" + "\nf(" + ExpandInt.s(x) + ") = " + ExpandInt.s(this.f.num);
 	}
 	void configReciprocal() {
 		x.Base = 4;
@@ -1190,7 +1190,7 @@ public class Function {
 		}
 		var positiveSig = a >= 0 ? string.Empty : "-";
 		var infty = x == 0 ? positiveSig + "∞" : ExpandInt.s(this.y.num);
-		this.board.board.text = "y = " + positiveSig + string.Empty + ExpandInt.s(Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
+		this.board.board.text = "y = " + positiveSig + ExpandInt.s(Mathf.Abs(a)) + "/x\n x = " + ExpandInt.s(x) + ", y = " + infty;
 	}
 	void updateUstc() {
 		Lock.correct = this.x.num * 10 == this.f.num;
@@ -1215,8 +1215,8 @@ public class Function {
 		var b = this.b.num;
 		Lock.correct = a * b == this.S.num;
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(152, 65, 80, 20, "S = " + ExpandInt.s(a) + " × " + ExpandInt.s(b) + string.Empty),
-			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(152, 65, 80, 20, "S = " + ExpandInt.s(a) + " × " + ExpandInt.s(b)),
+			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num)),
 			Tuple.NewFS(70, 55, 30, 20, "S"),
 			Tuple.NewFS(18, 56, 30, 20, ExpandInt.s(a)),
 			Tuple.NewFS(70, 18, 30, 20, ExpandInt.s(b)),
@@ -1230,8 +1230,8 @@ public class Function {
 		var b = this.b.num;
 		Lock.correct = a * b == this.S.num;
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(152, 65, 80, 20, "S = " + ExpandInt.s(a) + " × " + ExpandInt.s(b) + string.Empty),
-			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(152, 65, 80, 20, "S = " + ExpandInt.s(a) + " × " + ExpandInt.s(b)),
+			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num)),
 			Tuple.NewFS(75, 55, 30, 20, "S"),
 			Tuple.NewFS(18, 56, 30, 20, ExpandInt.s(a)),
 			Tuple.NewFS(70, 23, 30, 20, ExpandInt.s(b)),
@@ -1246,7 +1246,7 @@ public class Function {
 		Lock.correct = a * b == this.S.num;
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(137, 65, 120, 20, "S = " + ExpandInt.s(2 * a) + "×" + ExpandInt.s(b) + "/2"),
-			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num)),
 			Tuple.NewFS(65, 50, 30, 20, "S"),
 			Tuple.NewFS(18, 56, 30, 20, ExpandInt.s(b)),
 			Tuple.NewFS(70, 23, 30, 20, ExpandInt.s(2 * a)),
@@ -1261,7 +1261,7 @@ public class Function {
 		Lock.correct = a * b == this.S.num;
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(152, 65, 80, 20, "S = " + ExpandInt.s(2 * a) + "×" + ExpandInt.s(b) + "/2"),
-			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(152, 45, 80, 20, " = " + ExpandInt.s(this.S.num)),
 			Tuple.NewFS(75, 60, 30, 20, "S"),
 			Tuple.NewFS(18, 60, 30, 20, ExpandInt.s(2 * a)),
 			Tuple.NewFS(75, 23, 30, 20, ExpandInt.s(b)),
@@ -1277,7 +1277,7 @@ public class Function {
 		Lock.correct = (a + b) * c == this.S.num;
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(138, 60, 120, 20, "S = (" + ExpandInt.s(a) + "+" + ExpandInt.s(b) + ")×" + ExpandInt.s(2 * c) + "÷2"),
-			Tuple.NewFS(138, 40, 80, 20, " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(138, 40, 80, 20, " = " + ExpandInt.s(this.S.num)),
 			Tuple.NewFS(65, 50, 30, 20, "S"),
 			Tuple.NewFS(65, 77, 30, 20, ExpandInt.s(a)),
 			Tuple.NewFS(65, 23, 30, 20, ExpandInt.s(b)),
@@ -1326,7 +1326,7 @@ public class Function {
 			Tuple.NewFS(56, 66, 30, 16, ExpandInt.s(a)),
 			Tuple.NewFS(76, 46, 30, 16, ExpandInt.s(a)),
 			Tuple.NewFS(96, 26, 30, 16, ExpandInt.s(a)),
-			Tuple.NewFS(135, 50, 100, 20, "S = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(135, 50, 100, 20, "S = " + ExpandInt.s(this.S.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleCompoundA"
@@ -1352,7 +1352,7 @@ public class Function {
 			Tuple.NewFS(60, 45, 30, 20, "S"),
 			Tuple.NewFS(47, 85, 30, 20, ExpandInt.s(b)),
 			Tuple.NewFS(77, 85, 30, 20, ExpandInt.s(a)),
-			Tuple.NewFS(135, 50, 100, 20, "S = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(135, 50, 100, 20, "S = " + ExpandInt.s(this.S.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleCompoundC"
@@ -1612,14 +1612,14 @@ public class Function {
 		var b1Sig = b >= 0 ? " + " : " - ";
 		var b1Str = Mathf.Abs(b) == 1 ? string.Empty : ExpandInt.s(Mathf.Abs(b));
 		var d1Str = d == 0 ? "x" : "(x " + this.d.operatorStr + ")";
-		this.board.board.text = a1Sig + a1Str + d1Str + "²" + b1Sig + string.Empty + b1Str + "y² = " + ExpandInt.s(c) + "\n x = " + ExpandInt.s((int)x) + "\ny₁ = " + ExpandInt.s(this.y.num) + ", y₂ = " + ExpandInt.s(this.y2.num) + string.Empty;
+		this.board.board.text = a1Sig + a1Str + d1Str + "²" + b1Sig + b1Str + "y² = " + ExpandInt.s(c) + "\n x = " + ExpandInt.s((int)x) + "\ny₁ = " + ExpandInt.s(this.y.num) + ", y₂ = " + ExpandInt.s(this.y2.num);
 	}
 	void updatePi() {
 		var a = this.a.num;
 		var b = this.b.num;
 		var c = this.c.num;
 		Lock.correct = a == 3 && b == 1 && c == 4;
-		this.board.board.text = "π = " + ExpandInt.s(a) + "." + ExpandInt.s(b) + string.Empty + ExpandInt.s(c) + "15926…";
+		this.board.board.text = "π = " + ExpandInt.s(a) + "." + ExpandInt.s(b) + ExpandInt.s(c) + "15926…";
 	}
 	void configOneOneEquation() {
 		if(this.a.num == 0) this.a.num = 1;
@@ -1628,7 +1628,7 @@ public class Function {
 	}
 	void updateOneOneEquation() {
 		Lock.correct = this.x.num == this.x0.num;
-		this.board.board.text = this.a.factorStr + "x " + this.b.operatorStr + " = " + this.c.num + "\nx = " + this.x.num + string.Empty;
+		this.board.board.text = this.a.factorStr + "x " + this.b.operatorStr + " = " + this.c.num + "\nx = " + this.x.num;
 	}
 	void configOneTwoEquation() {
 		if (this.a.num == 0) this.a.num = 1;
@@ -1648,7 +1648,7 @@ public class Function {
 			Lock2.correct = true;
 		}
 		var bStr = this.b.num == 0 ? "x" : "(x " + this.b.operatorStr + ")";
-		this.board.board.text = this.a.factorStr + bStr + "² = " + ExpandInt.s(this.c.num) + "\nx = " + ExpandInt.s(this.x.num) + string.Empty;
+		this.board.board.text = this.a.factorStr + bStr + "² = " + ExpandInt.s(this.c.num) + "\nx = " + ExpandInt.s(this.x.num);
 	}
 	void updateOneThreeEquation() {
 		Lock.correct = this.x.num == 0;
@@ -1656,14 +1656,14 @@ public class Function {
 		Lock3.correct = this.x.num == - this.a.num;
 		var a2 = a.num * a.num;
 		var a2Str = a2 == 1 ? string.Empty : ExpandInt.s(a2);
-		this.board.board.text = "x³ - " + a2Str + "x = 0\nx = " + ExpandInt.s(this.x.num) + string.Empty;
+		this.board.board.text = "x³ - " + a2Str + "x = 0\nx = " + ExpandInt.s(this.x.num);
 	}
 	void updateOneThreeEquationB() {
 		Lock.correct = this.x.num == - this.a.num;
 		Lock2.correct = Lock.correct;
 		Lock3.correct = Lock.correct;
 		var sig = a.num >= 0 ? "+" : "-";
-		this.board.board.text = "x³" + sig + string.Empty + ExpandInt.s(Mathf.Abs(3 * a.num)) + "x²" + "+" + ExpandInt.s(3 * a.num * a.num) + "x" + sig + string.Empty + ExpandInt.s(Mathf.Abs(a.num * a.num * a.num)) + "=0\nx = " + ExpandInt.s(x.num) + string.Empty;
+		this.board.board.text = "x³" + sig + ExpandInt.s(Mathf.Abs(3 * a.num)) + "x²" + "+" + ExpandInt.s(3 * a.num * a.num) + "x" + sig + ExpandInt.s(Mathf.Abs(a.num * a.num * a.num)) + "=0\nx = " + ExpandInt.s(x.num);
 	}
 	void updateOneFourEquation() {
 		Lock.correct = this.x.num == - this.a.num;
@@ -1684,7 +1684,7 @@ public class Function {
 		Lock3.correct = this.x.num == this.b.num;
 		Lock4.correct = this.x.num == - this.b.num;
 
-		this.board.board.text = "x⁴ - " + ExpandInt.s(a.num * a.num + b.num * b.num) + "x² + " + ExpandInt.s(a.num * a.num * b.num * b.num) + " = 0\nx = " + ExpandInt.s(x.num) + string.Empty;
+		this.board.board.text = "x⁴ - " + ExpandInt.s(a.num * a.num + b.num * b.num) + "x² + " + ExpandInt.s(a.num * a.num * b.num * b.num) + " = 0\nx = " + ExpandInt.s(x.num);
 	}
 	void configTwoOneEquation() {
 		this.c.num = this.a.num * this.x0.num + this.b.num * this.y0.num;
@@ -1699,8 +1699,8 @@ public class Function {
 		var oppositeExp2Str = (this.d.num == 0) ? string.Empty : this.d.oppositeFactorStr + "x";
 		var exp3Str = (this.b.num == 0) ? string.Empty : (this.a.num == 0) ? this.b.factorStr + "y" : " " + this.b.factorOperatorStr + "y";
 		var exp4Str = (this.e.num == 0) ? string.Empty : (this.d.num == 0) ? this.e.factorStr + "y" : " " + this.e.factorOperatorStr + "y";
-		this.board.board.text = exp1Str + exp3Str + " = " + ExpandInt.s(this.c.num) + "\n" + exp2Str + string.Empty + exp4Str + " = " + ExpandInt.s(this.f.num) + "\nx = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
-		this.board2.board.text = this.b.factorStr + "y = " + oppositeExp1Str + " " + this.c.operatorStr + "\n" + this.e.factorStr + "y = " + oppositeExp2Str + " " + this.f.operatorStr + "\nx = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num) + string.Empty;
+		this.board.board.text = exp1Str + exp3Str + " = " + ExpandInt.s(this.c.num) + "\n" + exp2Str + exp4Str + " = " + ExpandInt.s(this.f.num) + "\nx = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num);
+		this.board2.board.text = this.b.factorStr + "y = " + oppositeExp1Str + " " + this.c.operatorStr + "\n" + this.e.factorStr + "y = " + oppositeExp2Str + " " + this.f.operatorStr + "\nx = " + ExpandInt.s(this.x.num) + ", y = " + ExpandInt.s(this.y.num);
 	}
 	void updateTwoTwoEquation() {
 		var x = this.x.num;
@@ -1711,7 +1711,7 @@ public class Function {
 		var d = this.d.num;
 		Lock.correct = x == a && y == d;
 		Lock2.correct = x == c && y == b;
-		this.board.board.text = "(x - " + ExpandInt.s(a) + ")(y - " + ExpandInt.s(b) + ") = 0\n(x - " + ExpandInt.s(c) + ")(y - " + ExpandInt.s(d) + ") = 0\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y) + string.Empty;
+		this.board.board.text = "(x - " + ExpandInt.s(a) + ")(y - " + ExpandInt.s(b) + ") = 0\n(x - " + ExpandInt.s(c) + ")(y - " + ExpandInt.s(d) + ") = 0\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y);
 	}
 	void updateTwoTwoEquationB() {
 		var x = this.x.num;
@@ -1720,14 +1720,14 @@ public class Function {
 		var b = this.b.num;
 		Lock.correct = x == a && y == b;
 		Lock2.correct = Lock.correct;
-		this.board.board.text = "(x-" + ExpandInt.s(a) + ")² + (y-" + ExpandInt.s(b) + ")² = 0\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y) + string.Empty;
+		this.board.board.text = "(x-" + ExpandInt.s(a) + ")² + (y-" + ExpandInt.s(b) + ")² = 0\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y);
 	}
 	void updateTwoTwoEquationC() {
 		var x = this.x.num;
 		var y = this.y.num;
 		Lock.correct = x == 0 && y == 4;
 		Lock2.correct = x == 0 && y == -4;
-		this.board.board.text = "(x - 3)² + y² = 25\n(x + 3)² + y² = 25\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y) + string.Empty;
+		this.board.board.text = "(x - 3)² + y² = 25\n(x + 3)² + y² = 25\nx = " + ExpandInt.s(x) + ", y = " + ExpandInt.s(y);
 	}
 	void configThreeOneEquation() {
 		this.d.num = this.a.num * this.x0.num + this.b.num * this.y0.num + this.c.num * this.z0.num;
@@ -1746,7 +1746,7 @@ public class Function {
 		var exp7Str = (this.c.num == 0) ? string.Empty : (this.a.num == 0 && this.b.num == 0) ? this.c.factorStr + "z" : " " + this.c.factorOperatorStr + "z";
 		var exp8Str = (this.g.num == 0) ? string.Empty : (this.e.num == 0 && this.f.num == 0) ? this.g.factorStr + "z" : " " + this.g.factorOperatorStr + "z";
 		var exp9Str = (this.k.num == 0) ? string.Empty : (this.i.num == 0 && this.j.num == 0) ? this.k.factorStr + "z" : " " + this.k.factorOperatorStr + "z";
-		this.board.board.text = exp1Str + exp4Str + exp7Str + " = " + ExpandInt.s(this.d.num) + "\n" + exp2Str + string.Empty + exp5Str + string.Empty + exp8Str + " = " + ExpandInt.s(this.h.num) + "\n" + exp3Str + string.Empty + exp6Str + string.Empty + exp9Str + " = " + ExpandInt.s(this.l.num) + "\nx=" + ExpandInt.s(this.x.num) + ", y=" + ExpandInt.s(this.y.num) + ", z=" + ExpandInt.s(this.z.num) + string.Empty;
+		this.board.board.text = exp1Str + exp4Str + exp7Str + " = " + ExpandInt.s(this.d.num) + "\n" + exp2Str + exp5Str + exp8Str + " = " + ExpandInt.s(this.h.num) + "\n" + exp3Str + exp6Str + exp9Str + " = " + ExpandInt.s(this.l.num) + "\nx=" + ExpandInt.s(this.x.num) + ", y=" + ExpandInt.s(this.y.num) + ", z=" + ExpandInt.s(this.z.num);
 	}
 	void configArithmeticProgression() {
 		if(this.x.num == 1) return;
@@ -1765,11 +1765,11 @@ public class Function {
 			Lock.correct = false;
 		}
 		Lock2.correct = this.S.num == (this.a.num + this.b.num + this.c.num + this.d.num + this.e.num + this.f.num + this.g.num) && this.S.num != 0;
-		this.board.board.text = ExpandInt.s(this.a.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.g.num) + " = T" + "\n" + ExpandInt.s(this.g.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.a.num) + " = T" + "\n" + ExpandInt.s(this.a.num + this.g.num) + "+" + ExpandInt.s(this.b.num + this.f.num) + "+" + ExpandInt.s(this.c.num + this.e.num) + "+" + ExpandInt.s(this.d.num + this.d.num) + "+" + ExpandInt.s(this.e.num + this.c.num) + "+" + ExpandInt.s(this.f.num + this.b.num) + "+" + ExpandInt.s(this.g.num + this.a.num) + "=2T" + "\nT = " + ExpandInt.s(this.S.num) + string.Empty;
+		this.board.board.text = ExpandInt.s(this.a.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.g.num) + " = T" + "\n" + ExpandInt.s(this.g.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.a.num) + " = T" + "\n" + ExpandInt.s(this.a.num + this.g.num) + "+" + ExpandInt.s(this.b.num + this.f.num) + "+" + ExpandInt.s(this.c.num + this.e.num) + "+" + ExpandInt.s(this.d.num + this.d.num) + "+" + ExpandInt.s(this.e.num + this.c.num) + "+" + ExpandInt.s(this.f.num + this.b.num) + "+" + ExpandInt.s(this.g.num + this.a.num) + "=2T" + "\nT = " + ExpandInt.s(this.S.num);
 	}
 	void updateArithmeticProgressionB() {
 		Lock.correct = this.S.num == 2;
-		this.board.board.text = "1+2+…+n=T" + "\n" + "n+…+2+1=T" + "\n" + "(n+1)+(n+1)+…+(n+1)=2T\nT=n(n+1)/" + ExpandInt.s(this.S.num) + string.Empty;
+		this.board.board.text = "1+2+…+n=T" + "\n" + "n+…+2+1=T" + "\n" + "(n+1)+(n+1)+…+(n+1)=2T\nT=n(n+1)/" + ExpandInt.s(this.S.num);
 	}
 	void configGeometricProgression() {
 		if(this.x.num == 1) return;
@@ -1790,13 +1790,13 @@ public class Function {
 			Lock.correct = false;
 		}
 		Lock2.correct = this.S.num == (this.a.num + this.b.num + this.c.num + this.d.num + this.e.num + this.f.num + this.g.num) && this.S.num != 0;
-		this.board.board.text = ExpandInt.s(this.a.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.g.num) + "=T" + "\n" + ExpandInt.s(this.a.num * q) + "+" + ExpandInt.s(this.b.num * q) + "+" + ExpandInt.s(this.c.num * q) + "+" + ExpandInt.s(this.d.num * q) + "+" + ExpandInt.s(this.e.num * q) + "+" + ExpandInt.s(this.f.num * q) + "+" + ExpandInt.s(this.g.num * q) + "=" + ExpandInt.s(q) + "T" + "\n" + ExpandInt.s(this.g.num * q) + "-" + ExpandInt.s(this.a.num) + " = 2T-T" + "\nT = " + ExpandInt.s(this.S.num) + string.Empty;
+		this.board.board.text = ExpandInt.s(this.a.num) + "+" + ExpandInt.s(this.b.num) + "+" + ExpandInt.s(this.c.num) + "+" + ExpandInt.s(this.d.num) + "+" + ExpandInt.s(this.e.num) + "+" + ExpandInt.s(this.f.num) + "+" + ExpandInt.s(this.g.num) + "=T" + "\n" + ExpandInt.s(this.a.num * q) + "+" + ExpandInt.s(this.b.num * q) + "+" + ExpandInt.s(this.c.num * q) + "+" + ExpandInt.s(this.d.num * q) + "+" + ExpandInt.s(this.e.num * q) + "+" + ExpandInt.s(this.f.num * q) + "+" + ExpandInt.s(this.g.num * q) + "=" + ExpandInt.s(q) + "T" + "\n" + ExpandInt.s(this.g.num * q) + "-" + ExpandInt.s(this.a.num) + " = 2T-T" + "\nT = " + ExpandInt.s(this.S.num);
 	}
 	void updateGeometricProgressionB() {
 		if(this.a.num == 0) return;
 		int q = this.a.num;
 		Lock.correct = this.S.num == q - 1;
-		this.board.board.text = "1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + 1/" + ExpandInt.s(q) + "³ + … = T" + "\n" + "1 + 1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + … = 1+T" + "\n 1 + 1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + … = " + ExpandInt.s(q) + "T" + "\n1+T = " + ExpandInt.s(q) + "T, T = 1/" + ExpandInt.s(this.S.num) + string.Empty;
+		this.board.board.text = "1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + 1/" + ExpandInt.s(q) + "³ + … = T" + "\n" + "1 + 1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + … = 1+T" + "\n 1 + 1/" + ExpandInt.s(q) + " + 1/" + ExpandInt.s(q) + "² + … = " + ExpandInt.s(q) + "T" + "\n1+T = " + ExpandInt.s(q) + "T, T = 1/" + ExpandInt.s(this.S.num);
 	}
 	void configArithmeticGeometricProgression() {
 		if(this.x.num == 1) return;
@@ -1922,8 +1922,8 @@ public class Function {
 		var b = this.a.num * 2 * 2 + this.b.num * 2 + this.c.num;
 		var c = this.a.num == 0 ? string.Empty : this.a.factorStr + "n² ";
 		var d = this.a.num == 0 ? this.b.factorStr + "n" : this.b.factorOperatorStr + "n";
-		var f = this.c.num == 0 ? string.Empty : " " + this.c.operatorStr + string.Empty;
-		var e = "a(n) = " + c + string.Empty + d + string.Empty + f;
+		var f = this.c.num == 0 ? string.Empty : " " + this.c.operatorStr;
+		var e = "a(n) = " + c + d + f;
 		var g = ExpandInt.s(a) + ", " + ExpandInt.s(b) + ", " + ExpandInt.s(this.x.num) + ", …";
 
 		this.board.board.text = e + "\n" + g;
@@ -1954,7 +1954,7 @@ public class Function {
 			Tuple.NewFS(40, 72, 40, 20, text1),
 			Tuple.NewFS(55, 45, 80, 20, "V"),
 			Tuple.NewFS(135, 60, 80, 20, "V = " + text1 + "³"),
-			Tuple.NewFS(135, 40, 80, 20, "  = " + ExpandInt.s(this.V.num) + string.Empty),
+			Tuple.NewFS(135, 40, 80, 20, "  = " + ExpandInt.s(this.V.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleCube"
@@ -2022,7 +2022,7 @@ public class Function {
 			Tuple.NewFS(86, 30, 30, 15, ExpandInt.s(b * 2)),
 			Tuple.NewFS(75, 50, 30, 15, ExpandInt.s(c * 3)),
 			Tuple.NewFS(140, 70, 120, 15, "V = (" + ExpandInt.s(a) + "×" + ExpandInt.s(2 * b) + "/2)×" + ExpandInt.s(c * 3) + "/3"),
-			Tuple.NewFS(140, 40, 120, 15, "  = " + ExpandInt.s(this.V.num) + string.Empty),
+			Tuple.NewFS(140, 40, 120, 15, "  = " + ExpandInt.s(this.V.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzlePyramid"
@@ -2050,13 +2050,13 @@ public class Function {
 		if(this.V.item != null) this.V.item.activated = correct;
 
 		var fraction = reduceFraction(data, 6);
-		var volume = data % 6 == 0 ? ExpandInt.s(data / 6) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second) + string.Empty;
+		var volume = data % 6 == 0 ? ExpandInt.s(data / 6) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second);
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(65, 12, 40, 15, ExpandInt.s(a)),
 			Tuple.NewFS(86, 30, 30, 15, ExpandInt.s(b)),
 			Tuple.NewFS(75, 50, 30, 15, ExpandInt.s(c)),
 			Tuple.NewFS(140, 70, 120, 15, "V = (" + ExpandInt.s(a) + "×" + ExpandInt.s(b) + "/2)×" + ExpandInt.s(c) + "/3"),
-			Tuple.NewFS(140, 40, 120, 15, "  = " + volume + string.Empty),
+			Tuple.NewFS(140, 40, 120, 15, "  = " + volume),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzlePyramid"
@@ -2075,8 +2075,8 @@ public class Function {
 			Tuple.NewFS(65, 18, 40, 20, text2),
 			Tuple.NewFS(40, 72, 40, 20, text3),
 			Tuple.NewFS(65, 45, 80, 20, "V"),
-			Tuple.NewFS(145, 60, 80, 20, "V = " + text1 + "×" + text2 + "×" + text3 + string.Empty),
-			Tuple.NewFS(145, 40, 80, 20, "  = " + ExpandInt.s(this.V.num) + string.Empty),
+			Tuple.NewFS(145, 60, 80, 20, "V = " + text1 + "×" + text2 + "×" + text3),
+			Tuple.NewFS(145, 40, 80, 20, "  = " + ExpandInt.s(this.V.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleCuboid"
@@ -2150,7 +2150,7 @@ public class Function {
 			Tuple.NewFS(78, 83, 40, 20, ExpandInt.s(a)),
 			Tuple.NewFS(27, 45, 40, 20, ExpandInt.s(b)),
 			Tuple.NewFS(65, 40, 80, 20, "V"),
-			Tuple.NewFS(140, 60, 80, 20, "V = " + text1 + "²×π×" + text2 + string.Empty),
+			Tuple.NewFS(140, 60, 80, 20, "V = " + text1 + "²×π×" + text2),
 			Tuple.NewFS(140, 40, 80, 20, "  = " + ExpandInt.s(this.V.num) + "π"),
 		};
 		this.board.board.imageIds = new string[] {
@@ -2174,7 +2174,7 @@ public class Function {
 			Tuple.NewFS(78, 83, 40, 20, ExpandInt.s(this.a.num)),
 			Tuple.NewFS(27, 45, 40, 20, ExpandInt.s(this.b.num)),
 			Tuple.NewFS(65, 40, 80, 20, "V"),
-			Tuple.NewFS(140, 60, 80, 20, "V = " + ExpandInt.s(this.a.num) + "²×π×" + ExpandInt.s(this.b.num) + string.Empty),
+			Tuple.NewFS(140, 60, 80, 20, "V = " + ExpandInt.s(this.a.num) + "²×π×" + ExpandInt.s(this.b.num)),
 			Tuple.NewFS(140, 40, 80, 20, "  = " + volume + "π"),
 		};
 		this.board.board.imageIds = new string[] {
@@ -2217,7 +2217,7 @@ public class Function {
 		if(this.V.item != null) this.V.item.activated = correct;
 
 		var fraction = reduceFraction(data, 3);
-		var volume = data % 3 == 0 ? ExpandInt.s(data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second) + string.Empty;
+		var volume = data % 3 == 0 ? ExpandInt.s(data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second);
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(78, 42, 40, 20, ExpandInt.s(a)),
 			Tuple.NewFS(56, 50, 40, 20, ExpandInt.s(b)),
@@ -2260,7 +2260,7 @@ public class Function {
 		if(this.V.item != null) this.V.item.activated = correct;
 
 		var fraction = reduceFraction(4 * data, 3);
-		var volume = data % 3 == 0 ? ExpandInt.s(4 * data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second) + string.Empty;
+		var volume = data % 3 == 0 ? ExpandInt.s(4 * data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second);
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(75, 56, 40, 18, ExpandInt.s(a)),
 			Tuple.NewFS(140, 65, 120, 20, "V = " + ExpandInt.s(a) + "³×π×4/3"),
@@ -2457,7 +2457,7 @@ public class Function {
 		if(this.V.item != null) this.V.item.activated = correct;
 
 		var fraction = reduceFraction(2 * data, 3);
-		var volume = data % 3 == 0 ? ExpandInt.s(2 * data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second) + string.Empty;
+		var volume = data % 3 == 0 ? ExpandInt.s(2 * data / 3) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second);
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(85, 30, 40, 15, ExpandInt.s(a)),
 			Tuple.NewFS(145, 60, 120, 18, "V = " + ExpandInt.s(a) + "³×π×2/3"),
@@ -2474,8 +2474,8 @@ public class Function {
 		this.board.board.labels = new Tuple<Frame, string>[] {
 			Tuple.NewFS(82, 55, 40, 20, ExpandInt.s(a * b)),
 			Tuple.NewFS(50, 15, 40, 20, ExpandInt.s(b)),
-			Tuple.NewFS(130, 60, 120, 20, "k = " + ExpandInt.s(a * b) + "/" + ExpandInt.s(b) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(this.c.num) + string.Empty),
+			Tuple.NewFS(130, 60, 120, 20, "k = " + ExpandInt.s(a * b) + "/" + ExpandInt.s(b)),
+			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(this.c.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleTan"
@@ -2491,8 +2491,8 @@ public class Function {
 		this.board.board.labels = new Tuple<Frame, string>[] { 
 			Tuple.NewFS(x * Coordinate.step + Coordinate.x0, 12, 40, 15, ExpandInt.s(x)),
 			Tuple.NewFS(x2 * Coordinate.step + Coordinate.x0, 12, 40, 15, ExpandInt.s(x2)),
-			Tuple.NewFS(130, 60, 120, 20, "Δx = " + ExpandInt.s(x2) + " - " + ExpandInt.s(x) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(a) + string.Empty),
+			Tuple.NewFS(130, 60, 120, 20, "Δx = " + ExpandInt.s(x2) + " - " + ExpandInt.s(x)),
+			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(a)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -2513,8 +2513,8 @@ public class Function {
 		this.board.board.labels = new Tuple<Frame, string>[] { 
 			Tuple.NewFS(22, y * Coordinate.step + Coordinate.y0, 40, 15, ExpandInt.s(y)),
 			Tuple.NewFS(22, y2 * Coordinate.step + Coordinate.y0, 40, 15, ExpandInt.s(y2)),
-			Tuple.NewFS(130, 60, 120, 20, "Δy = " + ExpandInt.s(y2) + " - " + ExpandInt.s(y) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(a) + string.Empty),
+			Tuple.NewFS(130, 60, 120, 20, "Δy = " + ExpandInt.s(y2) + " - " + ExpandInt.s(y)),
+			Tuple.NewFS(130, 40, 120, 20, "  = " + ExpandInt.s(a)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -2540,9 +2540,9 @@ public class Function {
 			Tuple.NewFS(x * Coordinate.step + Coordinate.x0 + 15, y * Coordinate.step + Coordinate.y0 + 20, 80, 15, "x₁=" + ExpandInt.s(x)),
 			Tuple.NewFS(x * Coordinate.step + Coordinate.x0 + 15, y * Coordinate.step + Coordinate.y0 + 5, 80, 15, "y₁=" + ExpandInt.s(y)),
 			Tuple.NewFS(x2 * Coordinate.step + Coordinate.x0 + 15, y2 * Coordinate.step + Coordinate.y0 + 20, 80, 15, "x₂=" + ExpandInt.s(x2)),
-			Tuple.NewFS(x2 * Coordinate.step + Coordinate.x0 + 15, y2 * Coordinate.step + Coordinate.y0 + 5, 80, 15, "y₂=" + ExpandInt.s(y2) + string.Empty),
-			Tuple.NewFS(130, 60, 120, 20, "Δx=x₂-x₁=" + ExpandInt.s(a) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "Δy=y₂-y₁=" + ExpandInt.s(b) + string.Empty),
+			Tuple.NewFS(x2 * Coordinate.step + Coordinate.x0 + 15, y2 * Coordinate.step + Coordinate.y0 + 5, 80, 15, "y₂=" + ExpandInt.s(y2)),
+			Tuple.NewFS(130, 60, 120, 20, "Δx=x₂-x₁=" + ExpandInt.s(a)),
+			Tuple.NewFS(130, 40, 120, 20, "Δy=y₂-y₁=" + ExpandInt.s(b)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -2570,7 +2570,7 @@ public class Function {
 		var kStr = k >= 9999 ? "∞" : ExpandInt.s(k);
 		this.board.board.labels = new Tuple<Frame, string>[] { 
 			Tuple.NewFS(130, 60, 120, 20, "k = Δy/Δx"),
-			Tuple.NewFS(130, 40, 120, 20, "  = " + kStr + string.Empty),
+			Tuple.NewFS(130, 40, 120, 20, "  = " + kStr),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -2586,8 +2586,8 @@ public class Function {
 		this.Lock2.correct = this.x.num == 2 && this.k.num == 0;
 		this.Lock3.correct = this.x.num == 4 && this.k.num == -1;
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(130, 60, 120, 20, "x = " + ExpandInt.s(this.x.num) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "k = " + ExpandInt.s(this.k.num) + string.Empty)
+			Tuple.NewFS(130, 60, 120, 20, "x = " + ExpandInt.s(this.x.num)),
+			Tuple.NewFS(130, 40, 120, 20, "k = " + ExpandInt.s(this.k.num))
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleSegmentalSlope"
@@ -2598,8 +2598,8 @@ public class Function {
 		this.Lock2.correct = this.x.num == 2 && this.k.num == 0;
 		this.Lock3.correct = this.x.num == 4 && this.k.num == 1;
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(130, 60, 120, 20, "x = " + ExpandInt.s(this.x.num) + string.Empty),
-			Tuple.NewFS(130, 40, 120, 20, "k = " + ExpandInt.s(this.k.num) + string.Empty)
+			Tuple.NewFS(130, 60, 120, 20, "x = " + ExpandInt.s(this.x.num)),
+			Tuple.NewFS(130, 40, 120, 20, "k = " + ExpandInt.s(this.k.num))
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleArcSlope"
@@ -2613,7 +2613,7 @@ public class Function {
 			Tuple.NewFS(40, 65, 40, 20, "lim"),
 			Tuple.NewFS(40, 50, 40, 15, "x→∞"),
 			Tuple.NewFS(115, 65, 160, 20, "(1/" + ExpandInt.s(this.a.num) + "+1/" + ExpandInt.s(this.a.num) + "²+…+1/" + ExpandInt.s(this.a.num) + "ᕽ)"),
-			Tuple.NewFS(100, 35, 160, 20, " = 1/" + ExpandInt.s(this.S.num) + string.Empty)
+			Tuple.NewFS(100, 35, 160, 20, " = 1/" + ExpandInt.s(this.S.num))
 		};
 	}
 	void updateLimitB() {
@@ -2622,7 +2622,7 @@ public class Function {
 			Tuple.NewFS(70, 65, 40, 20, "lim"),
 			Tuple.NewFS(70, 50, 40, 15, "x→∞"),
 			Tuple.NewFS(110, 65, 160, 20, "(" + ExpandInt.s(this.a.num) + " + 1/x)"),
-			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num) + string.Empty),
+			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num)),
 		};
 	}
 	void updateLimitC() {
@@ -2631,7 +2631,7 @@ public class Function {
 			Tuple.NewFS(55, 65, 40, 20, "lim"),
 			Tuple.NewFS(55, 50, 40, 15, "x→∞"),
 			Tuple.NewFS(110, 65, 160, 20, "(" + ExpandInt.s(this.a.num) + "+(x+1)/x²)"),
-			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num) + string.Empty),
+			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num)),
 		};
 	}
 	void updateLimitD() {
@@ -2640,7 +2640,7 @@ public class Function {
 			Tuple.NewFS(65, 65, 40, 20, "lim"),
 			Tuple.NewFS(65, 50, 40, 15, "x→0"),
 			Tuple.NewFS(110, 65, 160, 20, "(x²+" + this.a.factorStr + "x)/x"),
-			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num) + string.Empty),
+			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.b.num)),
 		};
 	}
 	void updateLimitE() {
@@ -2649,7 +2649,7 @@ public class Function {
 			Tuple.NewFS(57, 65, 40, 20, "lim"),
 			Tuple.NewFS(57, 50, 40, 15, "x→1"),
 			Tuple.NewFS(110, 65, 160, 20, "(x²-1)/(x-1)"),
-			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.a.num) + string.Empty),
+			Tuple.NewFS(100, 35, 160, 20, " = " + ExpandInt.s(this.a.num)),
 		};
 	}
 	void updateLimitF() {
@@ -2658,29 +2658,29 @@ public class Function {
 			Tuple.NewFS(100, 65, 160, 20, "x = 0.9999…"),
 			Tuple.NewFS(80, 35, 60, 20, "= lim x"),
 			Tuple.NewFS(82, 22, 40, 15, "x→1"),
-			Tuple.NewFS(120, 35, 60, 20, "= " + ExpandInt.s(this.a.num) + string.Empty),
+			Tuple.NewFS(120, 35, 60, 20, "= " + ExpandInt.s(this.a.num)),
 		};
 	}
 
 	void updateQuadraticSlope() {
 		Lock.correct = this.k.num == 2 * this.a.num * this.x.num;
-		this.board.board.text = "y = " + this.a.factorStr + "x², k = " + ExpandInt.s(2 * this.a.num) + "x\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num) + string.Empty;
+		this.board.board.text = "y = " + this.a.factorStr + "x², k = " + ExpandInt.s(2 * this.a.num) + "x\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num);
 	}
 	void updateCubicSlope() {
 		Lock.correct = this.k.num == 3 * this.a.num * this.x.num * this.x.num;
-		this.board.board.text = "y = " + this.a.factorStr + "x³, k = " + ExpandInt.s(3 * a.num) + "x²\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num) + string.Empty;
+		this.board.board.text = "y = " + this.a.factorStr + "x³, k = " + ExpandInt.s(3 * a.num) + "x²\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num);
 	}
 	void updateLinearSlopeB() {
 		Lock.correct = this.k.num == this.a.num;
-		this.board.board.text = "y = " + this.a.factorStr + "x + " + ExpandInt.s(this.b.num) + ", k = " + ExpandInt.s(this.a.num) + "\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num) + string.Empty;
+		this.board.board.text = "y = " + this.a.factorStr + "x + " + ExpandInt.s(this.b.num) + ", k = " + ExpandInt.s(this.a.num) + "\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num);
 	}
 	void updateCubicSlopeB() {
 		Lock.correct = this.k.num == 3 * this.a.num * this.x.num * this.x.num + 2 * this.b.num * this.x.num + this.c.num;
-		this.board.board.text = "y = " + this.a.factorStr + "x³+" + this.b.factorStr + "x²+" + this.c.factorStr + "x+" + ExpandInt.s(this.d.num) + "\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num) + string.Empty;
+		this.board.board.text = "y = " + this.a.factorStr + "x³+" + this.b.factorStr + "x²+" + this.c.factorStr + "x+" + ExpandInt.s(this.d.num) + "\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num);
 	}
 	void updateConstantSlope() {
 		Lock.correct = this.k.num == 0;
-		this.board.board.text = "y = f(x) = " + ExpandInt.s(this.a.num) + ", k = 0\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num) + string.Empty;
+		this.board.board.text = "y = f(x) = " + ExpandInt.s(this.a.num) + ", k = 0\nx = " + ExpandInt.s(this.x.num) + ", k = " + ExpandInt.s(this.k.num);
 	}
 	Vector2 point(int xx, int yy) {
 		return point(xx, yy, Coordinate.x0, Coordinate.y0, Coordinate.step);
@@ -2711,7 +2711,7 @@ public class Function {
 		var a = this.a.num;
 		var k = this.k.num;
 		Lock.correct = k == 2 * a;
-		this.board.board.text = "y = " + this.a.factorStr + "x²" + "\ny' = " + ExpandInt.s(2 * a) + "x" + "\ny'' = (y')' = " + ExpandInt.s(k) + string.Empty;
+		this.board.board.text = "y = " + this.a.factorStr + "x²" + "\ny' = " + ExpandInt.s(2 * a) + "x" + "\ny'' = (y')' = " + ExpandInt.s(k);
 	}
 	void updateDerivedQuadratic() {
 		if(this.f.num == 0) {
@@ -2728,9 +2728,9 @@ public class Function {
 		} else if(this.f.num == 1) {
 			s += t + " = " + ExpandInt.s(2 * a.num) + "x";
 		} else {
-			s += t + " = " + ExpandInt.s(2 * a.num) + string.Empty;
+			s += t + " = " + ExpandInt.s(2 * a.num);
 		}
-		s += "\n x=" + ExpandInt.s(x.num) + ", " + t + "=" + ExpandInt.s(y.num) + string.Empty;
+		s += "\n x=" + ExpandInt.s(x.num) + ", " + t + "=" + ExpandInt.s(y.num);
 		this.board.board.text = s;
 	}
 
@@ -2767,7 +2767,7 @@ public class Function {
 		} else {
 			s += t + " = " + ExpandInt.s(6 * a.num) + "x";
 		}
-		s += "\n x=" + ExpandInt.s(x.num) + ", " + t + "=" + ExpandInt.s(y.num) + string.Empty;
+		s += "\n x=" + ExpandInt.s(x.num) + ", " + t + "=" + ExpandInt.s(y.num);
 		this.board.board.text = s;
 	}
 
@@ -2789,7 +2789,7 @@ public class Function {
 			this.S.item.S = S;
 		}
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(140, 50, 120, 20, "S = " + ExpandInt.s(S) + string.Empty),
+			Tuple.NewFS(140, 50, 120, 20, "S = " + ExpandInt.s(S)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -2832,19 +2832,19 @@ public class Function {
 		if(this.n.num == 1) {
 			Lock.correct = this.S.num == 16;
 			this.board.board.labels = new Tuple<Frame, string>[] {
-				Tuple.NewFS(140, 50, 120, 20, "S = 4×4 = " + ExpandInt.s(this.S.num) + string.Empty)
+				Tuple.NewFS(140, 50, 120, 20, "S = 4×4 = " + ExpandInt.s(this.S.num))
 			};
 		} else if(this.n.num == 2) {
 			Lock.correct = this.S.num == 12;
 			this.board.board.labels = new Tuple<Frame, string>[] {
 				Tuple.NewFS(140, 60, 120, 20, "S = 2×2+4×2"),
-				Tuple.NewFS(140, 40, 120, 20, "= " + ExpandInt.s(this.S.num) + string.Empty),
+				Tuple.NewFS(140, 40, 120, 20, "= " + ExpandInt.s(this.S.num)),
 			};
 		} else if(this.n.num == 4) {
 			Lock.correct = this.S.num == 10;
 			this.board.board.labels = new Tuple<Frame, string>[] {
 				Tuple.NewFS(140, 60, 120, 20, "S = 1+2+3+4"),
-				Tuple.NewFS(140, 40, 120, 20, "= " + ExpandInt.s(this.S.num) + string.Empty),
+				Tuple.NewFS(140, 40, 120, 20, "= " + ExpandInt.s(this.S.num)),
 			};
 		} else if(this.n.num == 8) {
 			Lock.correct = this.S.num == 9;
@@ -2853,7 +2853,7 @@ public class Function {
 				Tuple.NewFS(140, 65, 120, 15, "+…+8/4"),
 				Tuple.NewFS(140, 50, 120, 15, "=1/4×(1+2+…+8)"),
 				Tuple.NewFS(140, 35, 120, 15, "=1/4×(8×(8+1))/2"),
-				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num) + string.Empty),
+				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num)),
 			};
 		} else if(this.n.num == 16) {
 			Lock.correct = this.S.num == 8 && this.i.num == 5;
@@ -2862,7 +2862,7 @@ public class Function {
 				Tuple.NewFS(140, 65, 120, 15, "+…+16/16"),
 				Tuple.NewFS(140, 50, 120, 15, "=1/16×(1+2+…+16)"),
 				Tuple.NewFS(140, 35, 120, 15, "=1/16×(16×17)/2"),
-				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num) + "." + ExpandInt.s(this.i.num) + string.Empty),
+				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num) + "." + ExpandInt.s(this.i.num)),
 			};
 		} else if(this.n.num == 32) {
 			Lock.correct = this.S.num == 8 && this.i.num == 2 && this.j.num == 5;
@@ -2871,7 +2871,7 @@ public class Function {
 				Tuple.NewFS(140, 65, 120, 15, "+…+32/64"),
 				Tuple.NewFS(140, 50, 120, 15, "=1/64×(1+2+…+32)"),
 				Tuple.NewFS(140, 35, 120, 15, "=1/64×(32×33)/2"),
-				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num) + "." + ExpandInt.s(this.i.num) + string.Empty + ExpandInt.s(this.j.num) + string.Empty),
+				Tuple.NewFS(140, 20, 120, 15, "= " + ExpandInt.s(this.S.num) + "." + ExpandInt.s(this.i.num) + ExpandInt.s(this.j.num)),
 			};
 		}
 
@@ -2910,7 +2910,7 @@ public class Function {
 	void updateStairTriangle() {
 		Lock.correct = this.S.num == 8;
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(130, 50, 120, 20, "S = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(130, 50, 120, 20, "S = " + ExpandInt.s(this.S.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -3053,7 +3053,7 @@ public class Function {
 			Tuple.NewFS(140 - 20, 80 - 12, 40, 15, "n→∞"),
 			Tuple.NewFS(140, 50, 120, 16, "= lim(8×(1+1/n))"),
 			Tuple.NewFS(140 - 20, 50 - 12, 40, 15, "n→∞"),
-			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(this.S.num) + string.Empty)
+			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(this.S.num))
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleStairG"
@@ -3061,7 +3061,7 @@ public class Function {
 	}
 	void updateSquareSum() {
 		Lock.correct = this.c.num == 3;
-		this.board.board.text = "T=1²+2²+3²\n=1+2+2+3+3+" + ExpandInt.s(this.c.num) + string.Empty;
+		this.board.board.text = "T=1²+2²+3²\n=1+2+2+3+3+" + ExpandInt.s(this.c.num);
 	}
 	void updateSquareSumB() {
 		Lock.correct = this.c.num == 1;
@@ -3077,7 +3077,7 @@ public class Function {
 	}
 	void updateSquareSumE() {
 		Lock.correct = this.c.num == 6;
-		this.board.board.text = "1²+2²+…+n²\n=(2n+1)/3×(1+2+…n)\n=(2n+1)/3×(n(n+1)/2)\n=n(n+1)(2n+1)/" + ExpandInt.s(this.c.num) + string.Empty;
+		this.board.board.text = "1²+2²+…+n²\n=(2n+1)/3×(1+2+…n)\n=(2n+1)/3×(n(n+1)/2)\n=n(n+1)(2n+1)/" + ExpandInt.s(this.c.num);
 	}
 	void updateQuadraticStair() {
 		Lock.correct = this.a.num == 2;
@@ -3153,7 +3153,7 @@ public class Function {
 			Tuple.NewFS(140 - 25, 80 - 12, 40, 15, "n→∞"),
 			Tuple.NewFS(140 - 8, 50, 150, 13, "=lim(16×(2n³+3n²+n)/(6n³))"),
 			Tuple.NewFS(140 - 55, 50 - 8, 40, 12, "n→∞"),
-			Tuple.NewFS(140, 20, 120, 16, "= 16/" + ExpandInt.s(this.S.num) + string.Empty)
+			Tuple.NewFS(140, 20, 120, 16, "= 16/" + ExpandInt.s(this.S.num))
 		};
 		this.board.board.imageIds = new string[] {
 			"puzzleQuadraticStairD"
@@ -3190,10 +3190,10 @@ public class Function {
 			Tuple.NewFS(pb.x, pb.y, 40, 16, ExpandInt.s(d.num)),
 			Tuple.NewFS(pc.x, pc.y, 40, 18, "S"),
 
-			Tuple.NewFS(140, 80, 120, 16, "f(x) = " + ExpandInt.s(a.num) + string.Empty),
+			Tuple.NewFS(140, 80, 120, 16, "f(x) = " + ExpandInt.s(a.num)),
 			Tuple.NewFS(140, 60, 120, 16, "F(x) = " + a.factorStr + "x+C"),
 			Tuple.NewFS(140, 40, 120, 16, "S = F(" + ExpandInt.s(d.num) + ") - F(" + ExpandInt.s(c.num) + ")"),
-			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(a.num * d.num) + "-" + ExpandInt.s(a.num * c.num) + " = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(a.num * d.num) + "-" + ExpandInt.s(a.num * c.num) + " = " + ExpandInt.s(this.S.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -3223,7 +3223,7 @@ public class Function {
 			Tuple.NewFS(140, 80, 120, 16, "f(x) = x"),
 			Tuple.NewFS(140, 60, 120, 16, "F(x) = x²/2+C"),
 			Tuple.NewFS(140, 40, 120, 16, "S = F(" + ExpandInt.s(d.num) + ") - F(" + ExpandInt.s(c.num) + ")"),
-			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(d.num * d.num) + "/2-" + ExpandInt.s(c.num * c.num) + "/2 = " + ExpandInt.s(this.S.num) + string.Empty),
+			Tuple.NewFS(140, 20, 120, 16, "= " + ExpandInt.s(d.num * d.num) + "/2-" + ExpandInt.s(c.num * c.num) + "/2 = " + ExpandInt.s(this.S.num)),
 		};
 		this.board.board.imageIds = new string[] {
 			"coordinates"
@@ -3292,15 +3292,15 @@ public class Function {
 		// compose
 		var f1 = V.num == 0 ? "x²/4" : V.num == 1 ? "-x²/4+4" : "x²/9+2";
 		var F1 = V.num == 0 ? "x³/12+C" : V.num == 1 ? "-x³/12+4x+C" : "x³/27+2x+C";
-		var Sv = fraction.Second == 0 ? ExpandInt.s(fraction.First) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second) + string.Empty;
+		var Sv = fraction.Second == 0 ? ExpandInt.s(fraction.First) : ExpandInt.s(fraction.First) + "/" + ExpandInt.s(fraction.Second);
 		if(fraction.First == 0) {
 			Sv = "0";
 		}
 		this.board.board.labels = new Tuple<Frame, string>[] {
-			Tuple.NewFS(135, 80, 120, 18, "f(x) = " + f1 + string.Empty),
-			Tuple.NewFS(135, 60, 120, 18, "F(x) = " + F1 + string.Empty),
+			Tuple.NewFS(135, 80, 120, 18, "f(x) = " + f1),
+			Tuple.NewFS(135, 60, 120, 18, "F(x) = " + F1),
 			Tuple.NewFS(130, 40, 120, 17, "S = F(" + ExpandInt.s(Mathf.Max(this.g.num, this.f.num)) + ")) - F(" + ExpandInt.s(Mathf.Min(this.g.num, this.f.num)) + "))"),
-			Tuple.NewFS(135, 20, 120, 18, " = " + Sv + string.Empty),
+			Tuple.NewFS(135, 20, 120, 18, " = " + Sv),
 		};
 		if(this.V.num == 0) {
 			this.board.board.imageIds = new string[] {
