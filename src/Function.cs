@@ -2882,19 +2882,19 @@ public class Function {
 		var wid = 1f * this.a.num / this.n.num;
 		var hei = 1f * this.b.num / this.a.num;
 		for(int i = 0; i <= this.n.num - 1; i ++) {
-			var aaa = (i + 0.5f) * wid;
-			var bbb = (i + 1) * wid;
-			var ccc = bbb * hei;
-			var ddd = ccc * 0.5f;
+			var centerX = (i + 0.5f) * wid;
+			var rightX = (i + 1) * wid;
+			var barHeight = rightX * hei;
+			var centerY = barHeight * 0.5f;
 			var wid2 = 1f * wid * Coordinate.step;
-			var hei2 = 1f * ccc * Coordinate.step;
-			var pp = point(aaa, ddd);
+			var hei2 = 1f * barHeight * Coordinate.step;
+			var center = point(centerX, centerY);
 			s.Add(new Vector2[] {
-				new Vector2(pp.x - wid2 * 0.5f, pp.y - hei2 * 0.5f),
-				new Vector2(pp.x - wid2 * 0.5f, pp.y + hei2 * 0.5f),
-				new Vector2(pp.x + wid2 * 0.5f, pp.y + hei2 * 0.5f),
-				new Vector2(pp.x + wid2 * 0.5f, pp.y - hei2 * 0.5f),
-				new Vector2(pp.x - wid2 * 0.5f, pp.y - hei2 * 0.5f)
+				new Vector2(center.x - wid2 * 0.5f, center.y - hei2 * 0.5f),
+				new Vector2(center.x - wid2 * 0.5f, center.y + hei2 * 0.5f),
+				new Vector2(center.x + wid2 * 0.5f, center.y + hei2 * 0.5f),
+				new Vector2(center.x + wid2 * 0.5f, center.y - hei2 * 0.5f),
+				new Vector2(center.x - wid2 * 0.5f, center.y - hei2 * 0.5f)
 			});
 		}
 		this.board.board.paths = s.ToArray();
