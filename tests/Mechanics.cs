@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -43,6 +44,22 @@ public class MechanicsTests
 		Assert.True(Host.X > 7f);
 	}
 
+	// The devices of every puzzle on the lever go to one snapshot call.
+	[Fact]
+	public void J7_ALeverOnTwoPuzzlesShowsTheirDevicesOnce()
+	{
+		Host.Open(2);
+		var lever = Entity("Area0,0", "4,9");
+		lever.infos = lever.infos.Append(new EntityInfo { type = EntityType.gear, detail = "lever^p2expr^x^0" }).ToArray();
+		var map = Host.Find("map").GetComponent<MapView>();
+		var shown = new List<int>();
+		var show = map.showSnapShotDelegate;
+		map.showSnapShotDelegate = evs => { shown.Add(evs.Length); show(evs); };
+		Host.Goto(-5.5f);
+		Stomp(1);
+		Assert.Equal(new[] { 9 }, shown);
+	}
+
 	[Fact]
 	public void J8_GravityFlipsHerAndSizesChangeHowFarSheClimbs()
 	{
@@ -80,6 +97,19 @@ public class MechanicsTests
 		Assert.Equal(1.9f, Width, 0.01f);
 		Host.Do("down D", "wait 1", "up D", "press Space", "wait 2");
 		Assert.Equal(2.925f, Host.Y, 0.02f);
+	}
+
+	// A grid's label of three characters is drawn smaller; the labels after it keep their size.
+	[Fact]
+	public void J8_GridShrinksOnlyItsLongLabels()
+	{
+		var grid = new GameObject().AddComponent<GridView>();
+		grid.init(new Grid(Coor.Zero(), new EntityInfo { type = EntityType.grid, detail = "-10^0" }));
+		grid.ResetFrame(new Frame(0, 0, 4, 4));
+		var meshes = Enumerable.Range(0, grid.transform.childCount).Select(i => grid.transform.GetChild(i).GetComponent<TextMesh>()).Where(t => t != null).ToList();
+		Assert.Equal(20, meshes.Count);
+		int full = meshes.Max(t => t.fontSize);
+		Assert.Equal(new[] { "-10" }, meshes.Where(t => t.fontSize < full).Select(t => t.text));
 	}
 
 	[Fact]

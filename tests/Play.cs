@@ -31,6 +31,8 @@ public class PlayTests
 
 		string later = RunHost("show\nwait 1.1\nshow\n");
 		Assert.Equal("scene StartScene\nscene MenuScene\nCanvas/Start Button/Text: 按回车键⏎开始\n", later);
+		Host.ToMenu();
+		Assert.True(Language.determined);
 	}
 
 	[Fact]
@@ -100,6 +102,18 @@ public class PlayTests
 		Platform.type = PlatformType.Xbox;
 		try { Host.Do("down A", "wait 0.5", "up A"); } finally { Platform.type = PlatformType.Steam; }
 		Assert.True(Host.X < x - 1f);
+
+		// A climb that ends and waits: the next part of it starts at its first frame, not the waited ones.
+		var view = Host.Goddess.GetComponent<GoddessView>();
+		GoddessStatus.now = GoddessStatusEnum.busy;
+		try {
+			view.climb1();
+			Host.Do("wait 1");
+			view.climb2Positions = new[] { new Vector2(0, 0), new Vector2(0, 1), new Vector2(0, 2) };
+			view.climb2(0.4f);
+			Engine.Run(0.05f);
+			Assert.Equal(0f, Host.Y, 0.001f);
+		} finally { GoddessStatus.now = GoddessStatusEnum.stand; }
 	}
 
 	[Fact]

@@ -107,6 +107,7 @@ public class GoddessView : View
 
         if (!recycle && frameIndex >= animLength - 1)
         {
+            animTimer = 0;
             return;
         }
 

@@ -111,6 +111,7 @@ public class GridView : View
         for (int i = 0; i < xLabels.Length; i++)
         {
             var xl = xLabels[i];
+            specialScale = 1f;
             var x = -W * 0.5f + ((i + 0.16f) * s);
             var y = -H * 0.5f - a * 0.4f;
             xl.ResetFrame(new Frame(x, y, a, a));
@@ -123,6 +124,7 @@ public class GridView : View
         for (int i = 0; i < yLabels.Length; i++)
         {
             var yl = yLabels[i];
+            specialScale = 1f;
             var x = -W * 0.5f - a * 0.4f;
             var y = -H * 0.5f + ((i + 0.18f) * s);
             yl.ResetFrame(new Frame(x, y, a, a));

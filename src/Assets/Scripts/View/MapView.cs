@@ -1069,10 +1069,10 @@ public class MapView : View
 					}
 				}
 			}
-			
-			if (showSnapShotDelegate != null)
-				showSnapShotDelegate (evsToShowShot.ToArray ());
 		}
+		
+		if (showSnapShotDelegate != null)
+			showSnapShotDelegate (evsToShowShot.ToArray ());
 	}
 
 	private void end(EntityView endEntityView)

@@ -31,6 +31,7 @@ public class Language{
 		}
 	}
 	public static void Determine(){
+		determined = true;
 		PlayerPrefs.SetInt ("Language.determined", 1);
 		PlayerPrefs.Save ();
 	}

@@ -21,8 +21,8 @@ public class Scaler : MonoBehaviour {
 		passedTime += Time.deltaTime;
 		if (passedTime > duration) {
 			scaling = false;
+			obj.transform.localScale = new Vector3 (targetScale, targetScale, 1);
 			if (finishAction != null) {
-				obj.transform.localScale = new Vector3 (targetScale, targetScale, 1);
 				finishAction ();
 			}
 		}

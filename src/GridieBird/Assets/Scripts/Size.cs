@@ -18,11 +18,13 @@ public class Size {
 		SpriteRenderer sr = obj.GetComponent<SpriteRenderer>();
 		if (sr == null) {
 			Debug.Log ("No Sprite for this Object!");
+			obj.transform.localPosition = curLocalPos;
 			return;
 		}
 		float curWidth = sr.bounds.size.x;
 		float curHeight = sr.bounds.size.y;
 		if (curWidth < 0.1 || curHeight < 0.1) {
+			obj.transform.localPosition = curLocalPos;
 			return;
 		}
 		obj.transform.localScale = new Vector2 (w / curWidth, h / curHeight);
